@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Position : MonoBehaviour
+{
+    public Vector2 posofnode;
+}
