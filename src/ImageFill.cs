@@ -874,7 +874,7 @@ public partial class ImageFill : MonoBehaviour
 
 
         }
-
+        checkwin();
     }
     #endregion
     #region ReverseTheRetryFunc

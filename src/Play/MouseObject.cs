@@ -2,10 +2,10 @@ using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-public class SwipeManager
+public class DirectionManager
 {
   // An enum to hold the possible swipe directions.
-  public enum SwipeDirection { none, Up, Down, Left, Right };
+  public enum Direction { none, Up, Down, Left, Right };
 }
 
 public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
@@ -17,7 +17,7 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
   private Vector2 secondPos;
   private Vector2 currentSwipe;
 
-  public SwipeManager.SwipeDirection dir;
+  public DirectionManager.Direction dir;
   private LineRenderer line;
   private Vector3 mousePos;
   private Vector3 startPos, endPos;
@@ -47,7 +47,7 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
   void Start()
   {
     objectToMove = gameObject.transform.GetChild(2).gameObject;
-    dir = SwipeManager.SwipeDirection.none;
+    dir = DirectionManager.Direction.none;
     mouseObj = gameObject.transform.GetChild(2).gameObject;
     mouseBg = gameObject.transform.GetChild(1).gameObject;
     mouseBg.SetActive(true);
@@ -79,7 +79,7 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
   {
     firsPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
     
-    dir = SwipeManager.SwipeDirection.none;
+    dir = DirectionManager.Direction.none;
   }
 
   public void DragMouse()
@@ -92,26 +92,26 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
       return;
     }
     if(currentSwipe.y > 0.8f  && currentSwipe.x > -0.8f && currentSwipe.x < 0.8f ) {
-       dir = SwipeManager.SwipeDirection.Up;
+       dir = DirectionManager.Direction.Up;
        Debug.Log("--- Up Swipe"+currentSwipe.magnitude);
        return;
     }
     if(currentSwipe.y < 0.8f  && currentSwipe.x > -0.8f && currentSwipe.x < 0.8f )
     {
        Debug.Log("::down swipe");
-       dir = SwipeManager.SwipeDirection.Down;
+       dir = DirectionManager.Direction.Down;
        return;
     }
     if (currentSwipe.x < 0.8f  && currentSwipe.y > -0.8f && currentSwipe.y < 0.8f )
     {
        Debug.Log("::left swipe");
-       dir = SwipeManager.SwipeDirection.Left;
+       dir = DirectionManager.Direction.Left;
        return;
     }
     if (currentSwipe.x > 0.8f  && currentSwipe.y > -0.8f && currentSwipe.y < 0.8f )
     {
        Debug.Log("::right swipe");
-       dir = SwipeManager.SwipeDirection.Right;
+       dir = DirectionManager.Direction.Right;
        return;
     }
 
@@ -154,19 +154,19 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
       return;
     }
     if(currentSwipe.y > 0.5f  && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f ) {
-       dir = SwipeManager.SwipeDirection.Up;
+       dir = DirectionManager.Direction.Up;
        return;
     }
     if(currentSwipe.y < 0.5f  && currentSwipe.x > -0.5f && currentSwipe.x < 0.5f ) {
-       dir = SwipeManager.SwipeDirection.Down;
+       dir = DirectionManager.Direction.Down;
        return;
     }
     if (currentSwipe.x < 0.5f  && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f ) {
-       dir = SwipeManager.SwipeDirection.Left;
+       dir = DirectionManager.Direction.Left;
        return;
     }
     if (currentSwipe.x > 0.5f  && currentSwipe.y > -0.5f && currentSwipe.y < 0.5f ) {
-       dir = SwipeManager.SwipeDirection.Right;
+       dir = DirectionManager.Direction.Right;
        return;
     }
 
@@ -203,7 +203,7 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
 
   void OnMouseUp()
   {
-     dir = SwipeManager.SwipeDirection.none;
+     dir = DirectionManager.Direction.none;
   }
   
   

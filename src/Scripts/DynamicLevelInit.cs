@@ -10,13 +10,14 @@ public class DynamicLevelInit : MonoBehaviour
     public string[] nodeValueData;
 
     public GameObject nodeOrigin;
+    public LineRenderer line;
 
     private float rowSize;
     private float colSize;
     // Start is called before the first frame update
     void Start()
     {
-         
+        ScriptableData.getInstance().initLevel = this;
         initData();
     }
 

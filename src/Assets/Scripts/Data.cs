@@ -48,7 +48,7 @@ public class ScriptableData
     public List<string> answerString;
     public string[] answerData;
     public static ScriptableData instance;
-    public InitLevel initLevel;
+    public DynamicLevelInit initLevel;
     public Color currentColor;
 
     public void resetData()

@@ -769,6 +769,7 @@ public partial class ImageFill : MonoBehaviour
                 }
 
             }
+            checkwin();
         }
     }
 }

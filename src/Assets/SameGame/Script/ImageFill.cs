@@ -401,4 +401,17 @@ public partial class ImageFill : MonoBehaviour
         checkwin();
     }
 
+    public void checkwin()
+    {
+        int moved = DynamicGridGenerator.instance.movedPath.Count;
+        if (moved == DynamicGridGenerator.instance.nodes.Count && DynamicGridGenerator.instance.movedPath[moved - 1] == DynamicGridGenerator.instance.lastNode)
+        {
+            DynamicGridGenerator.instance.isWin = true;
+            if (AudioManager.Instance)
+                AudioManager.Instance.GameWin();
+            DynamicGridGenerator.instance.levelCompletePopup.SetActive(true);
+            LevelDataHandler.Instance.levelData.UnlockStageInLevel(ScriptableData.getInstance().currentLevelName, ScriptableData.getInstance().currentStage);
+            LevelDataHandler.Instance.SaveData();
+        }
+    }
 }

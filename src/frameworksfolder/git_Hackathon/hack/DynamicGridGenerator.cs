@@ -1142,6 +1142,7 @@ public class DynamicGridGenerator : MonoBehaviour
 
         GameObject mouseBody = mouseInstance.transform.GetChild(0).gameObject;
         GameObject mouseTail = instance.mouseMainObject.transform.GetChild(2).gameObject;
+        ScriptableData.getInstance().mouseTailObject = mouseTail;
 
         GameObject mouseFace = mouseInstance.transform.GetChild(1).GetChild(2).gameObject;
         mouseFace.transform.localScale = new Vector3(1, 1, 1);

@@ -61,7 +61,7 @@ public partial class ImageFill : MonoBehaviour
         columnCount = DynamicGridGenerator.instance.columnSize; //max column count
         mouseObj = ScriptableData.getInstance().mouseMouthObject; //Mouse mouth
         mouseBg = ScriptableData.getInstance().mouseMouthObject.transform.parent.GetChild(0).gameObject; //Background of mouse mouth
-        tailObj = ScriptableData.getInstance().mouseMainObject.transform.GetChild(2).gameObject; // tailObj
+        tailObj = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(2).gameObject; // tailObj
 
         string firstNodeName = ScriptableData.getInstance().firstNode.name.Split('_')[1];
         curretfirstnodeName = int.Parse(firstNodeName);
@@ -80,5 +80,18 @@ public partial class ImageFill : MonoBehaviour
     private void resacleObject()
     {
         LeanTween.scale(mouseObj, new Vector3(1.2f, 1.2f, 1.2f), 0.1f);
+    }
+
+    // Put mouse object on anchor under parent
+    private void changeMousePosition(GameObject obj, Transform anchor, Transform parent)
+    {
+        obj.transform.position = anchor.position;
+        obj.transform.SetParent(parent);
+    }
+
+    // Rotate mouse object about z
+    private void rotateMouseObject(GameObject obj, float z)
+    {
+        obj.transform.eulerAngles = new Vector3(0, 0, z);
     }
 }
