@@ -52,6 +52,7 @@ public static class Host
                 break;
             case "load":
                 Engine.LoadScene(rest);
+                Frames(StepFrames);
                 break;
             case "net":
                 Application.internetReachability = rest == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;

@@ -22,6 +22,7 @@ public static class Scenes
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent);
+        go.transform.localPosition = Vector3.zero;
         go.SetActive(active);
         return go;
     }

@@ -33,11 +33,11 @@ namespace UnityEngine
             if (go != null && go.transform.parent == null) go.dontDestroy = true;
         }
         public static Object FindObjectOfType(Type type) => Engine.FindObjectOfType(type);
-        public static T Instantiate<T>(T original) where T : Object => Engine.Instantiate(original, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Instantiate(original, parent, null);
+        public static T Instantiate<T>(T original) where T : Object => Engine.Instantiate(original, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Engine.Instantiate(original, parent);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            T copy = Engine.Instantiate(original, null, null);
+            T copy = Engine.Instantiate(original, null);
             GameObject go = copy is Component c ? c.gameObject : copy as GameObject;
             go.transform.position = position;
             go.transform.rotation = rotation;

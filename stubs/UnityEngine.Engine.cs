@@ -52,7 +52,7 @@ namespace UnityEngine
             roots.Clear(); scenes.Clear(); toDestroy.Clear(); routines.Clear(); invokes.Clear(); nextFrame.Clear();
             LeanTween.tweens.Clear();
             pendingScene = null; Time.time = 0; frame = 0; Log.Clear();
-            Input.Release(); Input.pressed = Input.hover = null;
+            Input.Reset();
         }
 
         public static void LoadScene(object nameOrIndex)
@@ -245,7 +245,7 @@ namespace UnityEngine
             invokes.RemoveAll(i => i.owner == owner && i.method == method);
 
         // ---- Instantiate ----
-        internal static T Instantiate<T>(T original, Transform parent, object unused) where T : Object
+        internal static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             var src = original is Component oc ? oc.gameObject : original as GameObject;
             var map = new Dictionary<object, object>();
@@ -290,7 +290,7 @@ namespace UnityEngine
             bool engine = type.Assembly == typeof(Engine).Assembly;
             for (var t = type; t != null && t != typeof(Object); t = t.BaseType)
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (!f.IsNotSerialized && (engine || f.IsPublic)) yield return f;
+                    if (!f.IsDefined(typeof(NonSerializedAttribute)) && (engine || f.IsPublic)) yield return f;
         }
 
         static void CopyFields(Component from, Component to, Dictionary<object, object> map)

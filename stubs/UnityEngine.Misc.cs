@@ -92,6 +92,7 @@ namespace UnityEngine
         }
 
         internal static void EndFrame() { down = false; up = false; }
+        internal static void Reset() { held = down = up = dragging = false; named = pressed = hover = uiPressed = null; }
     }
 
     public class Camera : Behaviour
