@@ -111,7 +111,8 @@ public static class Host
         var data = ScriptableData.getInstance();
         s.Append("tips ").Append(data.tipRemain).Append(", cheese ").Append(data.cheeseScore);
         if (AudioManager.Instance) s.Append(", sound ").Append(AudioManager.Instance.IsSound ? "on" : "off").Append(", music ").Append(AudioManager.Instance.isMusic ? "on" : "off");
-        if (MouseObject.instance) s.Append(", mouse swipe ").Append(MouseObject.instance.dir);
+        if (MouseObject.instance) s.Append(", mouse swipe ").Append(MouseObject.instance.dir)
+            .Append(", eyes ").Append(data.mouseMouthObject.GetComponent<MouthObject>().rightEye.transform.localScale.x < 1 ? "closed" : "open");
         return s.Append('\n').ToString();
     }
 
