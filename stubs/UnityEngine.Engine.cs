@@ -228,11 +228,8 @@ namespace UnityEngine
         {
             foreach (var r in routines.ToArray())
             {
-                bool ready = r.owner.Dead ? false
-                    : r.wait is WaitForSeconds ? Time.time >= r.until - 1e-4f
-                    : r.frame < frame;
                 if (r.owner.Dead) { routines.Remove(r); continue; }
-                if (!ready) continue;
+                if (r.wait is WaitForSeconds ? Time.time < r.until - 1e-4f : r.frame == frame) continue;
                 if (r.wait is AsyncOperation op) op.WaitDone();
                 if (!Step(r)) routines.Remove(r);
             }
