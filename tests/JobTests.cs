@@ -274,7 +274,9 @@ public class JobTests
         Assert.Equal(new Vector3(1030, 0, 0), line.GetPosition(0));
         Assert.Equal(new Vector3(1100, -50, 0), line.GetPosition(1));
         Assert.Equal(new Vector3(1100, -50, 0), State.mouseMouthObject.transform.position);
-        Do("release", "click LinkFailed", "wait 1");
+        Do("release", "click LinkPassed", "wait 1");
+        Assert.Equal(Board.mouseMainObject.transform.GetChild(0).GetComponent<Image>().color, Named("Link").GetComponent<SpriteRenderer>().color);
+        Do("click LinkFailed", "wait 1");
         Assert.Equal(new Color(1, 0, 0, 1), Named("Link").GetComponent<SpriteRenderer>().color);
         Do("press dot", "drag 1200,-50");
         Assert.Equal(new Vector3(1100, -50, 0), line.GetPosition(1));

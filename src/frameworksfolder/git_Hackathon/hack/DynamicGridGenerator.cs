@@ -1168,6 +1168,7 @@ public class DynamicGridGenerator : MonoBehaviour
             frontRightLeg.GetComponent<Image>().sprite = mouseLegSprite[random];
             mouseTail.GetComponent<Image>().color = mouseColors[random];
             PlayerPrefs.SetInt("index", random);
+            ScriptableData.getInstance().currentColor = mouseColors[random];
         }
 
 
