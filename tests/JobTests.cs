@@ -111,6 +111,10 @@ public class JobTests
         Do("click Hint", "wait 1");
         Assert.Equal(3, State.tipRemain);
         Assert.Equal("5,8,9,6", Moved);
+        PlayLevel("[[[2,2]],[1,1,1,1],[1,2,4,3]]", "click Hint", "wait 1");
+        Assert.Equal("1,2,4,3", Moved);
+        PlayLevel("[[[1,3]],[1,1,1],[1,2,3]]", "press 1", "drag 2 1", "release", "click Hint", "wait 1");
+        Assert.Equal("1,2", Moved);
     }
 
     [Fact]
@@ -207,6 +211,7 @@ public class JobTests
         Do("press 5", "drag 8", "release");
         Assert.DoesNotContain(Engine.Log, l => l.StartsWith("[sound]"));
         Do("click Home", "click Sound");
+        Assert.Single(Engine.All(), g => g.GetComponent<AudioManager>() != null);
         Stage("Easy");
         Do("press 5", "drag 8", "release");
         Assert.True(Logged("[sound] mouseMove"));
@@ -260,6 +265,8 @@ public class JobTests
         Stage("Easy");
         Do("press mouse", "drag 300,-100");
         Assert.Equal(DirectionManager.Direction.Right, MouseObject.instance.dir);
+        Do("drag 103,200");
+        Assert.Equal(DirectionManager.Direction.Up, MouseObject.instance.dir);
     }
 
     [Fact]

@@ -35,6 +35,15 @@ public static class Play
 
     public static void Stage(string level, int stage = 1) => Do("click " + level, "click " + stage);
 
+    /// <summary>Goes home and plays the lines on Easy's first stage made of the given level text.</summary>
+    public static void PlayLevel(string text, params string[] lines)
+    {
+        string file = Path.Combine(AppContext.BaseDirectory, "Resources", "Levels", "Easy.txt"), saved = File.ReadAllText(file);
+        File.WriteAllText(file, text);
+        try { Do("click Home"); Stage("Easy"); Do(lines); }
+        finally { File.WriteAllText(file, saved); }
+    }
+
     public static DynamicGridGenerator Board => DynamicGridGenerator.instance;
     public static ScriptableData State => ScriptableData.getInstance();
     public static GameObject Cell(int n) => GameObject.Find("node_" + n);

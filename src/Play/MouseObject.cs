@@ -96,13 +96,13 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
        Debug.Log("--- Up Swipe"+currentSwipe.magnitude);
        return;
     }
-    if(currentSwipe.y < 0.8f  && currentSwipe.x > -0.8f && currentSwipe.x < 0.8f )
+    if(currentSwipe.y < -0.8f  && currentSwipe.x > -0.8f && currentSwipe.x < 0.8f )
     {
        Debug.Log("::down swipe");
        dir = DirectionManager.Direction.Down;
        return;
     }
-    if (currentSwipe.x < 0.8f  && currentSwipe.y > -0.8f && currentSwipe.y < 0.8f )
+    if (currentSwipe.x < -0.8f  && currentSwipe.y > -0.8f && currentSwipe.y < 0.8f )
     {
        Debug.Log("::left swipe");
        dir = DirectionManager.Direction.Left;
@@ -148,6 +148,7 @@ public class MouseObject : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
   {
     secondPos = eventData.position;
     currentSwipe = secondPos - firsPos;
+    currentSwipe.Normalize();
     
     if (currentSwipe.magnitude == 0)
     {

@@ -653,9 +653,9 @@ public class DynamicGridGenerator : MonoBehaviour
                 int index = movedPath.IndexOf(movedNode);
                 Debug.Log("@@2" + index);
                 hintList = answer.GetRange(index, (answer.Count - 1));
-                for (int j = index; j <= hintList.Count; j++)
+                for (int j = index; j < index + hintList.Count; j++)
                 {
-                    hintList[j - 1] = answer[j];
+                    hintList[j - index] = answer[j];
                     Debug.Log("@i" + j + answer[2]);
                 }
 
@@ -667,7 +667,7 @@ public class DynamicGridGenerator : MonoBehaviour
             if (movedPath.Count <= 0)
             {
 
-                if (totalHintsToShow < nodesCount)
+                if (totalHintsToShow <= nodesCount)
                 {
 
                     Debug.Log("totalHints" + totalHintsToShow + " total nodes" + nodesCount);
