@@ -90,7 +90,7 @@ public class DynamicGridGenerator : MonoBehaviour
 
     public int currentAnswerCount = 0;
 
-    GameObject cellInputField;
+    GameObject cellObject;
 
     public bool canCheck;
     public string firstNodeNum;
@@ -312,11 +312,11 @@ public class DynamicGridGenerator : MonoBehaviour
         }
         else
         {
-            StartCoroutine(GetRequest("https://www.google.com/"));
+            StartCoroutine(GetRequestForHintVideo("https://www.google.com/"));
         }
 
     }
-    IEnumerator GetRequest(string uri)
+    IEnumerator GetRequestForHintVideo(string uri)
     {
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
@@ -352,11 +352,11 @@ public class DynamicGridGenerator : MonoBehaviour
         }
         else
         {
-            StartCoroutine(GetRequest1("https://www.google.com/"));
+            StartCoroutine(GetRequestForCheeseVideo("https://www.google.com/"));
         }
 
     }
-    IEnumerator GetRequest1(string uri)
+    IEnumerator GetRequestForCheeseVideo(string uri)
     {
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
@@ -391,11 +391,11 @@ public class DynamicGridGenerator : MonoBehaviour
         }
         else
         {
-            StartCoroutine(GetRequest2("https://www.google.com/"));
+            StartCoroutine(GetRequestForBonusCheeseVideo("https://www.google.com/"));
         }
 
     }
-    IEnumerator GetRequest2(string uri)
+    IEnumerator GetRequestForBonusCheeseVideo(string uri)
     {
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
@@ -430,10 +430,10 @@ public class DynamicGridGenerator : MonoBehaviour
             IsStop = true;
             openPanel(bonusPanel);
 
-            int[] array = new int[5] {20, 25, 30, 35, 40};
-            int index  =UnityEngine.Random.Range(0, array.Length);
-            bonusText.text = "X " + array[index];
-            PlayerPrefs.SetInt("bonus", array[index]);
+            int[] bonuses = new int[5] {20, 25, 30, 35, 40};
+            int index  =UnityEngine.Random.Range(0, bonuses.Length);
+            bonusText.text = "X " + bonuses[index];
+            PlayerPrefs.SetInt("bonus", bonuses[index]);
         }
 
     }
@@ -472,8 +472,8 @@ public class DynamicGridGenerator : MonoBehaviour
         else if (count == 2)
         {
             count = 0;
-            float hintButtonPos1 = hintButton.transform.position.y;
-            LeanTween.moveY(hintButton.gameObject, hintButtonPos1 - 0.2f, 0.01f);
+            float hintButtonPos = hintButton.transform.position.y;
+            LeanTween.moveY(hintButton.gameObject, hintButtonPos - 0.2f, 0.01f);
         }
     }
 
@@ -508,11 +508,11 @@ public class DynamicGridGenerator : MonoBehaviour
             {
                 if (j == 0)
                 {
-                    rowSize = (int)levelData[0][i][j];
+                    rowSize = levelData[0][i][j];
                 }
                 else if (j == 1)
                 {
-                    columnSize = (int)levelData[0][i][j];
+                    columnSize = levelData[0][i][j];
                     grid.GetComponentInChildren<GridLayoutGroup>().constraintCount = columnSize;
                 }
             }
@@ -530,14 +530,14 @@ public class DynamicGridGenerator : MonoBehaviour
         nodeValueData = new string[levelData[1].Count];
         for (int i = 0; i < levelData[1].Count;i++)
         {
-            nodeValueData[i] = (string)levelData[1][i];
+            nodeValueData[i] = levelData[1][i];
 
-            int j = int.Parse(nodeValueData[i]);
-            if (j == 1)
+            int cellValue = int.Parse(nodeValueData[i]);
+            if (cellValue == 1)
             {
                  nodeValue[i] = true;
             }
-            else if (j == 0)
+            else if (cellValue == 0)
             {
                  nodeValue[i] = false;
             }
@@ -642,14 +642,14 @@ public class DynamicGridGenerator : MonoBehaviour
                     Debug.Log(" first time to call: " + hintList[i]);
 
                 }
-                StartCoroutine(ThreeNode(0));
+                StartCoroutine(ShowHintSteps(0));
             }
             else if (movedPath.Count > 0)
             {
                 int firstArraylen = nodesCount - movedPath.Count;
                 hintList = new List<string>(new string[firstArraylen]);
-                int value = movedPath.Count - 1;
-                int movedNode = movedPath[value];
+                int lastMovedIndex = movedPath.Count - 1;
+                int movedNode = movedPath[lastMovedIndex];
                 int index = movedPath.IndexOf(movedNode);
                 Debug.Log("@@2" + index);
                 hintList = answer.GetRange(index, (answer.Count - 1));
@@ -659,7 +659,7 @@ public class DynamicGridGenerator : MonoBehaviour
                     Debug.Log("@i" + j + answer[2]);
                 }
 
-                StartCoroutine(ThreeNode(0));
+                StartCoroutine(ShowHintSteps(0));
             }
         }
         else if (nodesCount > 3)
@@ -672,7 +672,7 @@ public class DynamicGridGenerator : MonoBehaviour
 
                     Debug.Log("totalHints" + totalHintsToShow + " total nodes" + nodesCount);
                     hintList = answer.GetRange(0, totalHintsToShow);
-                    StartCoroutine(ThreeNode(0));
+                    StartCoroutine(ShowHintSteps(0));
                 }
             }
             else if (movedPath.Count > 0)
@@ -709,32 +709,32 @@ public class DynamicGridGenerator : MonoBehaviour
                         Debug.Log("Greater" + totalHintsToShow);
 
                         totalHintsToShow = firstArraylen;
-                        int value = movedPath.Count - 1;
-                        int movedNode = movedPath[value];
+                        int lastMovedIndex = movedPath.Count - 1;
+                        int movedNode = movedPath[lastMovedIndex];
                         int index = movedPath.IndexOf(movedNode);
                         hintList = answer.GetRange(index, totalHintsToShow + 1);
-                        StartCoroutine(ThreeNode(0));
+                        StartCoroutine(ShowHintSteps(0));
                     }
                     else if (totalHintsToShow < firstArraylen)
                     {
 
                         Debug.Log("Less" + totalHintsToShow);
-                        int value = movedPath.Count - 1;
-                        int movedNode = movedPath[value];
+                        int lastMovedIndex = movedPath.Count - 1;
+                        int movedNode = movedPath[lastMovedIndex];
                         int index = movedPath.IndexOf(movedNode);
                         hintList = answer.GetRange(index, totalHintsToShow + 1);
                         Debug.Log(" Last Index: " + index + " totalHint: " + totalHintsToShow);
-                        StartCoroutine(ThreeNode(0));
+                        StartCoroutine(ShowHintSteps(0));
                     }
                     else if (totalHintsToShow == firstArraylen)
                     {
 
                         Debug.Log("Equal" + totalHintsToShow);
-                        int value = movedPath.Count - 1;
-                        int movedNode = movedPath[value];
+                        int lastMovedIndex = movedPath.Count - 1;
+                        int movedNode = movedPath[lastMovedIndex];
                         int index = movedPath.IndexOf(movedNode);
                         hintList = answer.GetRange(index, totalHintsToShow + 1);
-                        StartCoroutine(ThreeNode(0));
+                        StartCoroutine(ShowHintSteps(0));
                     }
 
                 }
@@ -751,7 +751,7 @@ public class DynamicGridGenerator : MonoBehaviour
 
                             Debug.Log("totalHints" + totalHintsToShow + " total nodes" + nodesCount);
                             hintList = answer.GetRange(0, totalHintsToShow);
-                            StartCoroutine(ThreeNode(0));
+                            StartCoroutine(ShowHintSteps(0));
                         }
                     }
                     else if (movedPath.Count > 0)
@@ -768,31 +768,31 @@ public class DynamicGridGenerator : MonoBehaviour
                             Debug.Log("Greater" + totalHintsToShow);
 
                             totalHintsToShow = firstArraylen;
-                            int value = movedPath.Count - 1;
-                            int movedNode = movedPath[value];
+                            int lastMovedIndex = movedPath.Count - 1;
+                            int movedNode = movedPath[lastMovedIndex];
                             int index = movedPath.IndexOf(movedNode);
                             hintList = answer.GetRange(index, firstArraylen + 1);
-                            StartCoroutine(ThreeNode(0));
+                            StartCoroutine(ShowHintSteps(0));
                         }
                         else if (totalHintsToShow < firstArraylen)
                         {
 
                             Debug.Log("Less" + totalHintsToShow);
-                            int value = movedPath.Count - 1;
-                            int movedNode = movedPath[value];
+                            int lastMovedIndex = movedPath.Count - 1;
+                            int movedNode = movedPath[lastMovedIndex];
                             int index = movedPath.IndexOf(movedNode);
                             hintList = answer.GetRange(index, totalHintsToShow + 1);
-                            StartCoroutine(ThreeNode(0));
+                            StartCoroutine(ShowHintSteps(0));
                         }
                         else if (totalHintsToShow == firstArraylen)
                         {
 
                             Debug.Log("Equal" + totalHintsToShow);
-                            int value = movedPath.Count - 1;
-                            int movedNode = movedPath[value];
+                            int lastMovedIndex = movedPath.Count - 1;
+                            int movedNode = movedPath[lastMovedIndex];
                             int index = movedPath.IndexOf(movedNode);
                             hintList = answer.GetRange(index, totalHintsToShow + 1);
-                            StartCoroutine(ThreeNode(0));
+                            StartCoroutine(ShowHintSteps(0));
                         }
                     }
                 }
@@ -800,7 +800,7 @@ public class DynamicGridGenerator : MonoBehaviour
         }
     }
 
-    IEnumerator ThreeNode(int index)
+    IEnumerator ShowHintSteps(int index)
     {
 
         #region threadLogic
@@ -811,40 +811,40 @@ public class DynamicGridGenerator : MonoBehaviour
             while (indexValue < hintList.Count)
             {
 
-                int first1 = int.Parse(hintList[j]);
-                Debug.Log("###1" + first1);
+                int fromNode = int.Parse(hintList[j]);
+                Debug.Log("###1" + fromNode);
 
 
-                int second1 = int.Parse(hintList[indexValue]);
-                Debug.Log("###2" + second1);
-                GameObject.Find("node_" + first1);
-                GameObject.Find("node_" + second1);
+                int toNode = int.Parse(hintList[indexValue]);
+                Debug.Log("###2" + toNode);
+                GameObject.Find("node_" + fromNode);
+                GameObject.Find("node_" + toNode);
 
-                int diff = first1 - second1;
+                int diff = fromNode - toNode;
 
                 if (diff == -(1))
                 {
 
-                    ImageFill.instance.OnHintRight(first1, second1);
+                    ImageFill.instance.OnHintRight(fromNode, toNode);
 
                 }
                 else if (diff == 1)
                 {
 
 
-                    ImageFill.instance.OnHintLeft(first1, second1);
+                    ImageFill.instance.OnHintLeft(fromNode, toNode);
                 }
                 else if (diff == -(instance.columnSize))
                 {
 
 
-                    ImageFill.instance.OnHintDown(first1, second1);
+                    ImageFill.instance.OnHintDown(fromNode, toNode);
                 }
                 else if (diff == instance.columnSize)
                 {
 
 
-                    ImageFill.instance.OnHintUp(first1, second1);
+                    ImageFill.instance.OnHintUp(fromNode, toNode);
                 }
                 nodeCount--;
                 Debug.Log("## Node Count" + nodeCount);
@@ -1082,48 +1082,48 @@ public class DynamicGridGenerator : MonoBehaviour
         {
             if (nodeValueData[i] == "1")
             {
-                cellInputField = Instantiate(gridCell);
-                cellInputField.AddComponent<Position>();
-                cellInputField.GetComponent<Position>().posofnode.x = np.posNode[i].x;
-                cellInputField.GetComponent<Position>().posofnode.y = np.posNode[i].y;
-                cellInputField.transform.SetParent(grid);
-                cellInputField.GetComponent<RectTransform>().localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                cellInputField.transform.GetChild(0).GetComponent<Image>().enabled = true;
-                cellInputField.name = "node_" + (i + 1);
+                cellObject = Instantiate(gridCell);
+                cellObject.AddComponent<Position>();
+                cellObject.GetComponent<Position>().posofnode.x = np.posNode[i].x;
+                cellObject.GetComponent<Position>().posofnode.y = np.posNode[i].y;
+                cellObject.transform.SetParent(grid);
+                cellObject.GetComponent<RectTransform>().localScale = new Vector3(nodeSize, nodeSize, nodeSize);
+                cellObject.transform.GetChild(0).GetComponent<Image>().enabled = true;
+                cellObject.name = "node_" + (i + 1);
 
-                cellInputField.transform.GetChild(4).gameObject.SetActive(true);
-                nodes.Add(cellInputField);
+                cellObject.transform.GetChild(4).gameObject.SetActive(true);
+                nodes.Add(cellObject);
                 totalNodesInLevel = nodes.Count;
-                gridElements.Add(cellInputField);
+                gridElements.Add(cellObject);
 
                 path = new List<int>(instance.nodes.Count);
                 movedPath = new List<int>(nodes.Count);
 
-                rightImage = cellInputField.transform.GetChild(8).gameObject;
-                LeftImage = cellInputField.transform.GetChild(9).gameObject;
-                UpImage = cellInputField.transform.GetChild(10).gameObject;
-                DownImage = cellInputField.transform.GetChild(11).gameObject;
+                rightImage = cellObject.transform.GetChild(8).gameObject;
+                LeftImage = cellObject.transform.GetChild(9).gameObject;
+                UpImage = cellObject.transform.GetChild(10).gameObject;
+                DownImage = cellObject.transform.GetChild(11).gameObject;
             }
             else if (nodeValueData[i] == "0")
             {
-                cellInputField = Instantiate(gridCell);
-                cellInputField.transform.SetParent(grid);
-                cellInputField.GetComponent<RectTransform>().localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                cellInputField.transform.GetChild(0).GetComponent<Image>().enabled = false;
-                cellInputField.name = "node_" + (i + 1);
+                cellObject = Instantiate(gridCell);
+                cellObject.transform.SetParent(grid);
+                cellObject.GetComponent<RectTransform>().localScale = new Vector3(nodeSize, nodeSize, nodeSize);
+                cellObject.transform.GetChild(0).GetComponent<Image>().enabled = false;
+                cellObject.name = "node_" + (i + 1);
 
-                cellInputField.transform.GetChild(4).gameObject.SetActive(false);
-                gridElements.Add(cellInputField);
+                cellObject.transform.GetChild(4).gameObject.SetActive(false);
+                gridElements.Add(cellObject);
             }
         }
 
 
         startPoint = int.Parse(ScriptableData.getInstance().answerData[0]);
 
-        int endind = ScriptableData.getInstance().answerData.Length;
-        endind -= 1;
+        int lastIndex = ScriptableData.getInstance().answerData.Length;
+        lastIndex -= 1;
 
-        endPoint = ScriptableData.getInstance().answerData[endind];
+        endPoint = ScriptableData.getInstance().answerData[lastIndex];
 
         GameObject firstNode = GameObject.Find("node_" + startPoint);
         ScriptableData.getInstance().firstNode = firstNode;
@@ -1217,29 +1217,29 @@ public class DynamicGridGenerator : MonoBehaviour
             while (indexvalue >= 0)
             {
 
-                int first1 = instance.movedPath[i];
-                Debug.Log("##first" + first1);
+                int fromNode = instance.movedPath[i];
+                Debug.Log("##first" + fromNode);
 
-                int second1 = instance.movedPath[indexvalue];
-                Debug.Log("##Second" + second1);
-                int diff = second1 - first1;
+                int toNode = instance.movedPath[indexvalue];
+                Debug.Log("##Second" + toNode);
+                int diff = toNode - fromNode;
                 Debug.Log("##Diff" + diff);
 
                 if (diff == -(1))
                 {
-                    ImageFill.instance.OnRetryRight(second1, first1);
+                    ImageFill.instance.OnRetryRight(toNode, fromNode);
                 }
                 else if (diff == 1)
                 {
-                    ImageFill.instance.OnRetryLeft(second1, first1);
+                    ImageFill.instance.OnRetryLeft(toNode, fromNode);
                 }
                 else if (diff == -(instance.columnSize))
                 {
-                    ImageFill.instance.OnRetryDown(second1, first1);
+                    ImageFill.instance.OnRetryDown(toNode, fromNode);
                 }
                 else if (diff == instance.columnSize)
                 {
-                    ImageFill.instance.OnRetryUp(second1, first1);
+                    ImageFill.instance.OnRetryUp(toNode, fromNode);
                 }
 
                 yield return new WaitForSeconds(0.01f);
