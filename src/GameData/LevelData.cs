@@ -166,7 +166,7 @@ public class LevelData : ScriptableObject
   
   public bool checkIfAlreadyClearedLevel(string levelName, int currentStage)
   {
-    bool hasMoreStages = false;
+    bool isCleared = false;
     foreach (var level in LevelList)
     {
       if (level.Levelname == levelName)
@@ -177,13 +177,13 @@ public class LevelData : ScriptableObject
           {
             if (level.stages[i].isGotCheese == true)
             {
-              hasMoreStages = true;   
+              isCleared = true;   
             }
           }
         }
       }
     }
-    return hasMoreStages;
+    return isCleared;
   }
   
   int TotalLevelOfType(LevelType levelType)
@@ -514,15 +514,15 @@ public class LevelData : ScriptableObject
     return totalUnlockStages;
   }
 
-  public int TotalUnLockStagesInLevelsOfTypeByName(string levelType) 
+  public int TotalUnLockStagesInLevelsOfTypeByName(string levelName) 
   {
     int totalUnlockStages = 0;
-    switch (levelType)
+    switch (levelName)
     {
       case "Easy":
         foreach (var level in LevelList)
         {
-          if (level.Levelname == levelType)
+          if (level.Levelname == levelName)
           {
             for (var i = 0; i < level.stages.Count; i++)
             {
@@ -537,7 +537,7 @@ public class LevelData : ScriptableObject
       case "Medium":
         foreach (var level in LevelList)
         {
-          if (level.Levelname == levelType)
+          if (level.Levelname == levelName)
           {
             for (var i = 0; i < level.stages.Count; i++)
             {
@@ -552,7 +552,7 @@ public class LevelData : ScriptableObject
       case "Advance":
         foreach (var level in LevelList)
         {
-          if (level.Levelname == levelType)
+          if (level.Levelname == levelName)
           {
             for (var i = 0; i < level.stages.Count; i++)
             {
@@ -567,7 +567,7 @@ public class LevelData : ScriptableObject
       case "Expert":
         foreach (var level in LevelList)
         {
-          if (level.Levelname == levelType)
+          if (level.Levelname == levelName)
           {
             for (var i = 0; i < level.stages.Count; i++)
             {
@@ -582,7 +582,7 @@ public class LevelData : ScriptableObject
       case "Hard":
         foreach (var level in LevelList)
         {
-          if (level.Levelname == levelType)
+          if (level.Levelname == levelName)
           {
             for (var i = 0; i < level.stages.Count; i++)
             {
@@ -626,7 +626,7 @@ public class LevelData : ScriptableObject
 
   public int GetStageCountByLevelName(string levelName)
   {
-    int si = 0;
+    int stageCount = 0;
      switch (levelName)
       {
         case "Easy":
@@ -634,7 +634,7 @@ public class LevelData : ScriptableObject
           {
             if (level.Levelname == levelName)
             {
-              si = level.stages.Count;   
+              stageCount = level.stages.Count;   
             }
           }
           break;
@@ -643,7 +643,7 @@ public class LevelData : ScriptableObject
           {
             if (level.Levelname == levelName)
             {
-              si = level.stages.Count;
+              stageCount = level.stages.Count;
             }
           }
           break;
@@ -652,7 +652,7 @@ public class LevelData : ScriptableObject
           {
             if (level.Levelname == levelName) 
             {
-              si = level.stages.Count;
+              stageCount = level.stages.Count;
             }
           }
           break;
@@ -661,7 +661,7 @@ public class LevelData : ScriptableObject
           {
             if (level.Levelname == levelName)
             {
-              si = level.stages.Count;
+              stageCount = level.stages.Count;
             }
           }
           break;
@@ -670,12 +670,12 @@ public class LevelData : ScriptableObject
           {
             if (level.Levelname == levelName)
             {
-              si = level.stages.Count;
+              stageCount = level.stages.Count;
             }
           }
           break;
       }
-     return si;
+     return stageCount;
   }
 
 }

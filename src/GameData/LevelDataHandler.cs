@@ -23,17 +23,17 @@ public class LevelDataHandler : MonoBehaviour
 
   LevelData LoadData()
   {
-    LevelData temp = null;
+    LevelData loadedData = null;
     if (File.Exists(Application.persistentDataPath + Path.DirectorySeparatorChar + "Data.txt"))
     {
-      temp = ScriptableObject.CreateInstance<LevelData>();
-      JsonUtility.FromJsonOverwrite(File.ReadAllText(Application.persistentDataPath + Path.DirectorySeparatorChar + "Data.txt"), temp);
+      loadedData = ScriptableObject.CreateInstance<LevelData>();
+      JsonUtility.FromJsonOverwrite(File.ReadAllText(Application.persistentDataPath + Path.DirectorySeparatorChar + "Data.txt"), loadedData);
     }
     else
     {
-      temp = Resources.Load<LevelData>("LevelData/LevelData");   /////////// loading main data if no saved data is available;
+      loadedData = Resources.Load<LevelData>("LevelData/LevelData");   /////////// loading main data if no saved data is available;
     }
-    return temp;
+    return loadedData;
   }
   
 }
