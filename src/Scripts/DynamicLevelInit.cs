@@ -31,8 +31,8 @@ public class DynamicLevelInit : MonoBehaviour
         {
             Debug.Log("Nodes are not null");
         }
-        string myLevel = Singleton<GetData>.Instance.getData(ScriptableData.getInstance().currentLevelName)[ScriptableData.getInstance().currentLevel];
-        levelData = SimpleJSON.JSONNode.Parse(myLevel);
+        string json = Singleton<GetData>.Instance.getData(ScriptableData.getInstance().currentLevelName)[ScriptableData.getInstance().currentLevel];
+        levelData = SimpleJSON.JSONNode.Parse(json);
 
         
 
@@ -48,12 +48,12 @@ public class DynamicLevelInit : MonoBehaviour
 
                 if (j == 0)
                 {
-                    rowSize = (float)levelData[0][i][j];
+                    rowSize = levelData[0][i][j];
                     Debug.Log(rowSize);
                 }
               else if (j == 1)
                 {
-                    colSize = (float)levelData[0][i][j];
+                    colSize = levelData[0][i][j];
                     Debug.Log(colSize);
                 }
             }

@@ -12,10 +12,9 @@ public class EveryLinkScript : MonoBehaviour
     //state = 0 no +, blick
     //state = 1 green, passed
     //state = 2 red, failed
-    public void changeState(int state_)
+    public void changeState(int newState)
     {
-        state = state_;
-        _ = image.color;
+        state = newState;
 
         switch(state)
         {

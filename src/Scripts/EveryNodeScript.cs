@@ -4,7 +4,7 @@ public class EveryNodeScript : MonoBehaviour
 {
     public static SpriteRenderer currentNode;
     
-    private SpriteRenderer cSp;
+    private SpriteRenderer nodeSprite;
 
     private int state = 0;
 
@@ -14,27 +14,27 @@ public class EveryNodeScript : MonoBehaviour
         if (ScriptableData.getInstance().isFail)
             return;
 
-        cSp = gameObject.GetComponent<SpriteRenderer>();
-        if (currentNode == null || cSp != currentNode)
+        nodeSprite = gameObject.GetComponent<SpriteRenderer>();
+        if (currentNode == null || nodeSprite != currentNode)
         {
-            GameObject cGameObject = transform.parent.gameObject; //current
+            GameObject thisNode = transform.parent.gameObject; //current
             if (currentNode)
             {
                 Debug.Log("Is current node");
               
-                GameObject oGameObject = currentNode.transform.parent.gameObject; //Other
+                GameObject otherNode = currentNode.transform.parent.gameObject; //Other
 
-                int aCoordinate = int.Parse(cGameObject.name.Split("_"[0])[1]);
-                int bCoordinate = int.Parse(oGameObject.name.Split("_"[0])[1]);
+                int aCoordinate = int.Parse(thisNode.name.Split('_')[1]);
+                int bCoordinate = int.Parse(otherNode.name.Split('_')[1]);
 
               
                 string linkId = "linkLine_" + Mathf.Min(aCoordinate, bCoordinate) + "_" + Mathf.Max(aCoordinate, bCoordinate);
                 GameObject link = GameObject.Find(linkId);
 
-                GameObject wedge_ = oGameObject.gameObject.transform.parent.GetChild(1).gameObject;
+                GameObject tailWedge = otherNode.gameObject.transform.parent.GetChild(1).gameObject;
 
 
-                ScriptableData.getInstance().mouseTailObject.transform.position = wedge_.transform.position;
+                ScriptableData.getInstance().mouseTailObject.transform.position = tailWedge.transform.position;
 
 
             }
@@ -47,9 +47,9 @@ public class EveryNodeScript : MonoBehaviour
         ScriptableData.getInstance().initLevel.line.SetPosition(0, transform.position);
     }
 
-    public void changeState(int state_)
+    public void changeState(int newState)
     {
-        state = state_;
+        state = newState;
         switch (state)
         {
             case 0:
@@ -92,9 +92,9 @@ public class EveryNodeScript : MonoBehaviour
             ScriptableData.getInstance().mouseMouthObject.transform.rotation = Quaternion.Euler(0,0,90);
             ScriptableData.getInstance().mouseTailObject.transform.rotation = Quaternion.Euler(0,0,90);
 
-            GameObject wedge_ = gameObject.transform.parent.GetChild(1).gameObject;
+            GameObject tailWedge = gameObject.transform.parent.GetChild(1).gameObject;
 
-            ScriptableData.getInstance().mouseTailObject.transform.position = wedge_.transform.position;
+            ScriptableData.getInstance().mouseTailObject.transform.position = tailWedge.transform.position;
 
         }
     }
