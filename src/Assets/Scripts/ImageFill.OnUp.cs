@@ -51,26 +51,26 @@ public partial class ImageFill : MonoBehaviour
                                 if (indexOfNextNode != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                                 {
                                     indexOfNextNode = indexOfNextNode - 1;
-                                    GameObject ele = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
-                                    int difref = DynamicGridGenerator.instance.movedPath[indexOfNextNode] - DynamicGridGenerator.instance.nextNode;
+                                    GameObject nodeBeforeNext = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                    int difference = DynamicGridGenerator.instance.movedPath[indexOfNextNode] - DynamicGridGenerator.instance.nextNode;
 
-                                    if (difref == -1)
+                                    if (difference == -1)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(1).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, 90f);
                                     }
-                                    else if (difref == 1)
+                                    else if (difference == 1)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(2).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, -90f);
                                     }
 
-                                    else if (difref == -DynamicGridGenerator.instance.columnSize)
+                                    else if (difference == -DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(6).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, 0f);
                                     }
-                                    else if (difref == DynamicGridGenerator.instance.columnSize)
+                                    else if (difference == DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(5).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, -180f);
@@ -118,28 +118,28 @@ public partial class ImageFill : MonoBehaviour
                                 if (indexOfNextNode != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                                 {
                                     indexOfNextNode = indexOfNextNode - 1;
-                                    GameObject ele = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
-                                    int difref = DynamicGridGenerator.instance.movedPath[indexOfNextNode] - DynamicGridGenerator.instance.nextNode;
+                                    GameObject nodeBeforeNext = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                    int difference = DynamicGridGenerator.instance.movedPath[indexOfNextNode] - DynamicGridGenerator.instance.nextNode;
 
-                                    if (difref == -1)
+                                    if (difference == -1)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(1).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, 90f);
                                     }
-                                    else if (difref == 1)
+                                    else if (difference == 1)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(2).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, -90f);
                                     }
                                     
 
-                                    else if (difref == -DynamicGridGenerator.instance.columnSize)
+                                    else if (difference == -DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(6).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, 0f);
                                     }
                                     
-                                    else if (difref == DynamicGridGenerator.instance.columnSize)
+                                    else if (difference == DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, parent.transform.GetChild(5).gameObject.transform, current.transform);
                                         rotateMouseObject(mouseObj, -180f);
@@ -164,7 +164,6 @@ public partial class ImageFill : MonoBehaviour
             else if (DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.nextNode) && downfillImage.activeSelf == false && DynamicGridGenerator.instance.isWin == false)
             {
                 int indexOfNextNode = DynamicGridGenerator.instance.movedPath.IndexOf(DynamicGridGenerator.instance.nextNode);
-                int k = DynamicGridGenerator.instance.nextNode;
                 leftWaitZero(indexOfNextNode);       
             }          
         }
@@ -172,11 +171,11 @@ public partial class ImageFill : MonoBehaviour
         {
             if (DynamicGridGenerator.instance.movedPath.Count > 0)
             {
-                int moveingIndex = DynamicGridGenerator.instance.movedPath.Count - 1;
-                if (DynamicGridGenerator.instance.movedPath[moveingIndex] == DynamicGridGenerator.instance.currentNode)
+                int lastIndex = DynamicGridGenerator.instance.movedPath.Count - 1;
+                if (DynamicGridGenerator.instance.movedPath[lastIndex] == DynamicGridGenerator.instance.currentNode)
                 {
                     GameObject current = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
-                    GameObject nexting = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
+                    GameObject next = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
 
                     
 
@@ -198,7 +197,7 @@ public partial class ImageFill : MonoBehaviour
                         upfillImage = current.transform.GetChild(10).gameObject;
                         mouseBg.SetActive(false);
                         rotateMouseObject(mouseObj, -180f);
-                        changeMousePosition(mouseObj,nexting.transform.GetChild(5).gameObject.transform,current.transform);
+                        changeMousePosition(mouseObj,next.transform.GetChild(5).gameObject.transform,current.transform);
 
                         upfillImage.SetActive(true);
                         if (current == ScriptableData.getInstance().firstNode)
@@ -209,10 +208,10 @@ public partial class ImageFill : MonoBehaviour
                         }
 
                         current.transform.GetChild(0).gameObject.SetActive(true);
-                        nexting.transform.GetChild(0).gameObject.SetActive(true);
-                        LeanTween.scale(nexting.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                        next.transform.GetChild(0).gameObject.SetActive(true);
+                        LeanTween.scale(next.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
                         LeanTween.scale(current.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                        nexting.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                        next.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                         current.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                         
                     }
@@ -239,7 +238,7 @@ public partial class ImageFill : MonoBehaviour
             else if (DynamicGridGenerator.instance.movedPath.Count == 0 && DynamicGridGenerator.instance.currentNode == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
             {
                 GameObject current = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
-                GameObject nexting = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
+                GameObject next = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
 
 
 
@@ -261,7 +260,7 @@ public partial class ImageFill : MonoBehaviour
                     upfillImage = current.transform.GetChild(10).gameObject;
                     mouseBg.SetActive(false);
                     rotateMouseObject(mouseObj, -180f);
-                    changeMousePosition(mouseObj, nexting.transform.GetChild(5).gameObject.transform, current.transform);
+                    changeMousePosition(mouseObj, next.transform.GetChild(5).gameObject.transform, current.transform);
 
                     upfillImage.SetActive(true);
                     if (current == ScriptableData.getInstance().firstNode)
@@ -272,10 +271,10 @@ public partial class ImageFill : MonoBehaviour
                     }
 
                     current.transform.GetChild(0).gameObject.SetActive(true);
-                    nexting.transform.GetChild(0).gameObject.SetActive(true);
-                    LeanTween.scale(nexting.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                    next.transform.GetChild(0).gameObject.SetActive(true);
+                    LeanTween.scale(next.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
                     LeanTween.scale(current.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                    nexting.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                    next.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                     current.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
 
                 }
@@ -317,7 +316,7 @@ public partial class ImageFill : MonoBehaviour
                         GameObject ele = GameObject.Find("node_" + ele_Index_forward);
                         int ele_Index_backward = DynamicGridGenerator.instance.movedPath[i];
                         GameObject parent = GameObject.Find("node_" + ele_Index_backward);
-                        int difref = ele_Index_backward - ele_Index_forward;
+                        int difference = ele_Index_backward - ele_Index_forward;
 
 
                         GameObject rightfillImage = parent.transform.GetChild(8).gameObject;
@@ -325,7 +324,7 @@ public partial class ImageFill : MonoBehaviour
                         GameObject upfillImage = parent.transform.GetChild(10).gameObject;
                         GameObject downfillImage = parent.transform.GetChild(11).gameObject;
 
-                        if (difref == -1)
+                        if (difference == -1)
                         {
                             
                             if (AudioManager.Instance)
@@ -356,9 +355,9 @@ public partial class ImageFill : MonoBehaviour
                             {
                                 int indexOfNextNode = DynamicGridGenerator.instance.movedPath.IndexOf(ele_Index_backward);
                                 indexOfNextNode = indexOfNextNode - 1;
-                                GameObject eleaaaaa = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                GameObject nodeBeforeParent = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
                                 rotateMouseObject(mouseObj, 90f);
-                                changeMousePosition(mouseObj, parent.transform.GetChild(1).transform,eleaaaaa.transform);
+                                changeMousePosition(mouseObj, parent.transform.GetChild(1).transform,nodeBeforeParent.transform);
 
                             }
 
@@ -376,7 +375,7 @@ public partial class ImageFill : MonoBehaviour
                             }
 
                         }
-                        else if (difref == 1)
+                        else if (difference == 1)
                         {
                           
                             leftfillImage.SetActive(false);
@@ -416,11 +415,11 @@ public partial class ImageFill : MonoBehaviour
                                 if (indexOfNextNode != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                                 {
                                     indexOfNextNode = indexOfNextNode - 1;
-                                    GameObject eleaaaaa = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                    GameObject nodeBeforeParent = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
 
 
                                     rotateMouseObject(mouseObj, -90f);
-                                    changeMousePosition(mouseObj, parent.transform.GetChild(2).transform, eleaaaaa.transform);
+                                    changeMousePosition(mouseObj, parent.transform.GetChild(2).transform, nodeBeforeParent.transform);
 
                                 }
 
@@ -440,7 +439,7 @@ public partial class ImageFill : MonoBehaviour
 
                             
                         }
-                        else if (difref == DynamicGridGenerator.instance.columnSize)
+                        else if (difference == DynamicGridGenerator.instance.columnSize)
                         {
                            
                             upfillImage.SetActive(false);
@@ -482,11 +481,11 @@ public partial class ImageFill : MonoBehaviour
                                 if (indexOfNextNode != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                                 {
                                     indexOfNextNode = indexOfNextNode - 1;
-                                    GameObject eleaaaaa = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                    GameObject nodeBeforeParent = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
 
 
                                     rotateMouseObject(mouseObj, -180f);
-                                    changeMousePosition(mouseObj, parent.transform.GetChild(5).transform, eleaaaaa.transform);
+                                    changeMousePosition(mouseObj, parent.transform.GetChild(5).transform, nodeBeforeParent.transform);
                                     
 
                                 }
@@ -506,7 +505,7 @@ public partial class ImageFill : MonoBehaviour
                             }
 
                         }
-                        else if (difref == -DynamicGridGenerator.instance.columnSize)
+                        else if (difference == -DynamicGridGenerator.instance.columnSize)
                         {
                             
                             downfillImage.SetActive(false);
@@ -545,10 +544,10 @@ public partial class ImageFill : MonoBehaviour
                                 if (indexOfNextNode != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                                 {
                                     indexOfNextNode = indexOfNextNode - 1;
-                                    GameObject eleaaaaa = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
+                                    GameObject nodeBeforeParent = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[indexOfNextNode]);
 
                                     rotateMouseObject(mouseObj, 0f);
-                                    changeMousePosition(mouseObj, parent.transform.GetChild(6).transform, eleaaaaa.transform);
+                                    changeMousePosition(mouseObj, parent.transform.GetChild(6).transform, nodeBeforeParent.transform);
 
                                 }
 
@@ -586,7 +585,6 @@ public partial class ImageFill : MonoBehaviour
     IEnumerator LeftWait(int nextNodeIndex)
     { 
         yield return 0;
-        int lastIndex = DynamicGridGenerator.instance.movedPath.Count;
     }
 
     IEnumerator waitForOneSecond()
