@@ -14,7 +14,7 @@ public partial class ImageFill : MonoBehaviour
 			DynamicGridGenerator.instance.CanSwipe = false;
 			leftfillImage = currentObj.transform.GetChild(9).gameObject;
 			leftfillImage.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
-			GameObject rightfillImagepre = preObj.transform.GetChild(9).gameObject;
+			GameObject leftfillImagepre = preObj.transform.GetChild(9).gameObject;
 			if (leftfillImage.activeSelf && DynamicGridGenerator.instance.canCheck && DynamicGridGenerator.instance.movedPath.Contains (DynamicGridGenerator.instance.nextNode)) {
 				if (preObj.GetComponent<Position> ().posofnode.x == currentObj.GetComponent<Position> ().posofnode.x || preObj.GetComponent<Position> ().posofnode.y == currentObj.GetComponent<Position> ().posofnode.y) {
 					float xDiff = preObj.GetComponent<Position> ().posofnode.x - currentObj.GetComponent<Position> ().posofnode.x;
@@ -24,8 +24,8 @@ public partial class ImageFill : MonoBehaviour
 							if (AudioManager.Instance) {
 								AudioManager.Instance.MouseMove ();
 							}
-							if (rightfillImagepre.activeSelf) {
-								rightfillImagepre.SetActive (false);
+							if (leftfillImagepre.activeSelf) {
+								leftfillImagepre.SetActive (false);
 							}
 							leftfillImage.SetActive (false);
 							if (DynamicGridGenerator.instance.currentNode == DynamicGridGenerator.instance.lastNode) {
@@ -35,27 +35,27 @@ public partial class ImageFill : MonoBehaviour
 								changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, currentObj.transform);
 								rotateMouseObject (mouseObj, 0f);
 								mouseBg.SetActive (true);
-								GameObject mr = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-								changeMousePosition (mr, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-								rotateMouseObject (mr, 0f);
+								GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+								changeMousePosition (mouseMouth, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+								rotateMouseObject (mouseMouth, 0f);
 							} else {
-								int g = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
-								if (g != DynamicGridGenerator.instance.movedPath.IndexOf (0)) {
-									g--;
-									GameObject val = GameObject.Find ("node_" + DynamicGridGenerator.instance.movedPath [g]);
-									int difference = DynamicGridGenerator.instance.movedPath [g] - DynamicGridGenerator.instance.nextNode;
+								int pathIndex = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
+								if (pathIndex != DynamicGridGenerator.instance.movedPath.IndexOf (0)) {
+									pathIndex--;
+									GameObject nodeBeforeNext = GameObject.Find ("node_" + DynamicGridGenerator.instance.movedPath [pathIndex]);
+									int difference = DynamicGridGenerator.instance.movedPath [pathIndex] - DynamicGridGenerator.instance.nextNode;
 								
 									if (difference == -1) {//right
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, 90f);
 									} else if (difference == 1) {//left
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (2).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (2).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, -90f);
 									} else if (difference == -DynamicGridGenerator.instance.columnSize) {//down
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, 0f);
 									} else if (difference == DynamicGridGenerator.instance.columnSize) {//up
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (5).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (5).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, -180f);
 									}
 								}
@@ -75,8 +75,8 @@ public partial class ImageFill : MonoBehaviour
 							if (AudioManager.Instance) {
 								AudioManager.Instance.MouseMove ();
 							}
-							if (rightfillImagepre.activeSelf) {
-								rightfillImagepre.SetActive (false);
+							if (leftfillImagepre.activeSelf) {
+								leftfillImagepre.SetActive (false);
 							}
 							leftfillImage.SetActive (false);
 							if (DynamicGridGenerator.instance.currentNode == DynamicGridGenerator.instance.lastNode) {
@@ -86,28 +86,28 @@ public partial class ImageFill : MonoBehaviour
 								changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, currentObj.transform);
 								rotateMouseObject (mouseObj, 0f);
 								mouseBg.SetActive (true);
-								GameObject mr = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-								changeMousePosition (mr, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-								rotateMouseObject (mr, 0f);
+								GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+								changeMousePosition (mouseMouth, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+								rotateMouseObject (mouseMouth, 0f);
 						
 							} else {
-								int g = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
-								if (g != DynamicGridGenerator.instance.movedPath.IndexOf (0)) {
-									g--;
-									GameObject val = GameObject.Find ("node_" + DynamicGridGenerator.instance.movedPath [g]);
-									int difference = DynamicGridGenerator.instance.movedPath [g] - DynamicGridGenerator.instance.nextNode;
+								int pathIndex = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
+								if (pathIndex != DynamicGridGenerator.instance.movedPath.IndexOf (0)) {
+									pathIndex--;
+									GameObject nodeBeforeNext = GameObject.Find ("node_" + DynamicGridGenerator.instance.movedPath [pathIndex]);
+									int difference = DynamicGridGenerator.instance.movedPath [pathIndex] - DynamicGridGenerator.instance.nextNode;
 								
 									if (difference == -1) {//right
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, 90f);
 									} else if (difference == 1) {//left
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (2).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (2).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, -90f);
 									} else if (difference == -DynamicGridGenerator.instance.columnSize) {//down
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, 0f);
 									} else if (difference == DynamicGridGenerator.instance.columnSize) {//up
-										changeMousePosition (mouseObj, currentObj.transform.GetChild (5).gameObject.transform, val.transform);
+										changeMousePosition (mouseObj, currentObj.transform.GetChild (5).gameObject.transform, nodeBeforeNext.transform);
 										rotateMouseObject (mouseObj, -180f);
 									}
 								}
@@ -120,13 +120,13 @@ public partial class ImageFill : MonoBehaviour
 					}
 				}
 			} else if (DynamicGridGenerator.instance.movedPath.Contains (DynamicGridGenerator.instance.nextNode) && !leftfillImage.activeSelf && DynamicGridGenerator.instance.canCheck && !DynamicGridGenerator.instance.isWin) {
-				int temp = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
-				leftWaitZero (temp);
+				int indexOfNextNode = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
+				leftWaitZero (indexOfNextNode);
 			}
 		}  else if (!DynamicGridGenerator.instance.movedPath.Contains (DynamicGridGenerator.instance.nextNode) && DynamicGridGenerator.instance.canCheck && !DynamicGridGenerator.instance.isWin && DynamicGridGenerator.instance.currentNode!=DynamicGridGenerator.instance.lastNode) {
 			if (DynamicGridGenerator.instance.movedPath.Count > 0) {
-				int c = DynamicGridGenerator.instance.movedPath.Count - 1;
-				if (DynamicGridGenerator.instance.movedPath [c] == DynamicGridGenerator.instance.currentNode) {
+				int lastIndex = DynamicGridGenerator.instance.movedPath.Count - 1;
+				if (DynamicGridGenerator.instance.movedPath [lastIndex] == DynamicGridGenerator.instance.currentNode) {
 					GameObject preObj = GameObject.Find ("node_" + DynamicGridGenerator.instance.currentNode);
 					GameObject currentObj = GameObject.Find ("node_" + DynamicGridGenerator.instance.nextNode);
 				
@@ -148,9 +148,9 @@ public partial class ImageFill : MonoBehaviour
 						changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, currentObj.transform);
 						rightfillImage.SetActive (true);
 						if (preObj == ScriptableData.getInstance ().firstNode) {
-							GameObject mr = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-							changeMousePosition (mr, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-							rotateMouseObject (mr, 90f);
+							GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+							changeMousePosition (mouseMouth, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+							rotateMouseObject (mouseMouth, 90f);
 						
 						}
 						if (rightfillImage.activeSelf) {
@@ -199,9 +199,9 @@ public partial class ImageFill : MonoBehaviour
 					changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, currentObj.transform);
 					rightfillImage.SetActive (true);
 					if (preObj == ScriptableData.getInstance ().firstNode) {
-						GameObject mr = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-						changeMousePosition (mr, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-						rotateMouseObject (mr, 90f);
+						GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+						changeMousePosition (mouseMouth, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+						rotateMouseObject (mouseMouth, 90f);
 					
 					}
 					if (rightfillImage.activeSelf) {
