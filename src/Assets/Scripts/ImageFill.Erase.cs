@@ -11,22 +11,22 @@ public partial class ImageFill : MonoBehaviour
     IEnumerator mouseErase()
     {
         int curRc = 0;
-        int curImgSt;
-        int f;
+        int prevNum;
+        int backStep;
         GameObject temp, curTemp; ;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= 0; i--)
         {
-            for (int m = i - 1; m >= 0; m--)
+            for (int j = i - 1; j >= 0; j--)
             {
 
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                curImgSt = DynamicGridGenerator.instance.movedPath[m];
+                prevNum = DynamicGridGenerator.instance.movedPath[j];
 
-                curTemp = GameObject.Find("node_" + curImgSt);
+                curTemp = GameObject.Find("node_" + prevNum);
 
-                f = curImgSt - curRc;
+                backStep = prevNum - curRc;
 
 
 
@@ -38,7 +38,7 @@ public partial class ImageFill : MonoBehaviour
 
 
 
-                if (f == -1)
+                if (backStep == -1)
                 {
 
 
@@ -55,9 +55,9 @@ public partial class ImageFill : MonoBehaviour
                         startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
                         changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                         rotateMouseObject(startArrow, 0f);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
                     }
 
@@ -82,7 +82,7 @@ public partial class ImageFill : MonoBehaviour
 
 
                 }
-                else if (f == 1)		//Next element
+                else if (backStep == 1)		//Next element
                 {
                     if (AudioManager.Instance)
                     {
@@ -99,9 +99,9 @@ public partial class ImageFill : MonoBehaviour
                         changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                         rotateMouseObject(startArrow, 0f);
 
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
@@ -127,7 +127,7 @@ public partial class ImageFill : MonoBehaviour
 
 
                 }
-                else if (f == DynamicGridGenerator.instance.columnSize)
+                else if (backStep == DynamicGridGenerator.instance.columnSize)
                 {
                     if (AudioManager.Instance)
                     {
@@ -143,9 +143,9 @@ public partial class ImageFill : MonoBehaviour
                         startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
                         changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                         rotateMouseObject(startArrow, 0f);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
@@ -167,7 +167,7 @@ public partial class ImageFill : MonoBehaviour
                         DynamicGridGenerator.instance.movedPath.Remove(curRc);
                     }
                 }
-                else if (f == -(DynamicGridGenerator.instance.columnSize))
+                else if (backStep == -(DynamicGridGenerator.instance.columnSize))
                 {
                     if (AudioManager.Instance)
                     {
@@ -183,9 +183,9 @@ public partial class ImageFill : MonoBehaviour
                         startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
                         changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                         rotateMouseObject(startArrow, 0f);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
@@ -207,7 +207,7 @@ public partial class ImageFill : MonoBehaviour
                     }
                 }
 
-                if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                 {
                     mouseBg.SetActive(true);
                 }
@@ -221,22 +221,22 @@ public partial class ImageFill : MonoBehaviour
     public IEnumerator mouseEraseIndex(int index)
     {
         int curRc = 0;
-        int curImgSt;
-        int f;
+        int prevNum;
+        int backStep;
         GameObject temp, curTemp;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= index; i--)
         {
-            for (int m = i - 1; m >= index; m--)
+            for (int j = i - 1; j >= index; j--)
             {
 
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                curImgSt = DynamicGridGenerator.instance.movedPath[m];
+                prevNum = DynamicGridGenerator.instance.movedPath[j];
 
-                curTemp = GameObject.Find("node_" + curImgSt);
+                curTemp = GameObject.Find("node_" + prevNum);
 
-                f = curImgSt - curRc;
+                backStep = prevNum - curRc;
 
 
 
@@ -248,7 +248,7 @@ public partial class ImageFill : MonoBehaviour
 
 
 
-                if (f == -1)
+                if (backStep == -1)
                 {
                     if (AudioManager.Instance)
                     {
@@ -265,46 +265,46 @@ public partial class ImageFill : MonoBehaviour
                         rotateMouseObject(startArrow, 90f);
 
                     }
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
 
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
                     else
                     {
-                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(curImgSt);
+                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
 
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
                             var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
-                            var gh = DynamicGridGenerator.instance.movedPath[before] - curImgSt;
-                            if (gh == -1)
+                            var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
+                            if (beforeStep == -1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(1).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 90f);
 
                             }
-                            else if (gh == 1)
+                            else if (beforeStep == 1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
-                            else if (gh == -(DynamicGridGenerator.instance.columnSize))
+                            else if (beforeStep == -(DynamicGridGenerator.instance.columnSize))
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 0f);
 
                             }
-                            else if (gh == DynamicGridGenerator.instance.columnSize)
+                            else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -180f);
@@ -326,7 +326,7 @@ public partial class ImageFill : MonoBehaviour
 
 
                 }
-                else if (f == 1)		//Next element
+                else if (backStep == 1)		//Next element
                 {
                     //Move to right cube	
                     img_Right.SetActive(false);
@@ -340,13 +340,13 @@ public partial class ImageFill : MonoBehaviour
                         startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
                         changeMousePosition(startArrow, curTemp.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                         rotateMouseObject(startArrow, -90f);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
@@ -354,32 +354,32 @@ public partial class ImageFill : MonoBehaviour
                     }
                     else
                     {
-                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(curImgSt);
+                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
 
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
                             var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
-                            var gh = DynamicGridGenerator.instance.movedPath[before] - curImgSt;
-                            if (gh == -1)
+                            var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
+                            if (beforeStep == -1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(1).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 90f);
 
                             }
-                            else if (gh == 1)
+                            else if (beforeStep == 1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
-                            else if (gh == -(DynamicGridGenerator.instance.columnSize))
+                            else if (beforeStep == -(DynamicGridGenerator.instance.columnSize))
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 0f);
 
                             }
-                            else if (gh == DynamicGridGenerator.instance.columnSize)
+                            else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -180f);
@@ -399,7 +399,7 @@ public partial class ImageFill : MonoBehaviour
 
 
                 }
-                else if (f == DynamicGridGenerator.instance.columnSize)
+                else if (backStep == DynamicGridGenerator.instance.columnSize)
                 {
                     //Move to Top	
                     img_Top.SetActive(false);
@@ -415,44 +415,44 @@ public partial class ImageFill : MonoBehaviour
                         rotateMouseObject(startArrow, -180f);
 
                     }
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
                     else
                     {
-                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(curImgSt);
+                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
                             var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
-                            var gh = DynamicGridGenerator.instance.movedPath[before] - curImgSt;
-                            if (gh == -1)
+                            var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
+                            if (beforeStep == -1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(1).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 90f);
 
                             }
-                            else if (gh == 1)
+                            else if (beforeStep == 1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
-                            else if (gh == -(DynamicGridGenerator.instance.columnSize))
+                            else if (beforeStep == -(DynamicGridGenerator.instance.columnSize))
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 0f);
 
                             }
-                            else if (gh == DynamicGridGenerator.instance.columnSize)
+                            else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -180f);
@@ -472,7 +472,7 @@ public partial class ImageFill : MonoBehaviour
                     }
 
                 }
-                else if (f == -(DynamicGridGenerator.instance.columnSize))
+                else if (backStep == -(DynamicGridGenerator.instance.columnSize))
                 {
                     //Move to Bottom
                     img_Bottom.SetActive(false);
@@ -490,44 +490,44 @@ public partial class ImageFill : MonoBehaviour
                         rotateMouseObject(startArrow, 0f);
 
                     }
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                     }
                     else
                     {
-                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(curImgSt);
+                        var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
                             var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
-                            var gh = DynamicGridGenerator.instance.movedPath[before] - curImgSt;
-                            if (gh == -1)
+                            var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
+                            if (beforeStep == -1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(1).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 90f);
 
                             }
-                            else if (gh == 1)
+                            else if (beforeStep == 1)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
-                            else if (gh == -(DynamicGridGenerator.instance.columnSize))
+                            else if (beforeStep == -(DynamicGridGenerator.instance.columnSize))
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                                 rotateMouseObject(mouseObj, 0f);
 
                             }
-                            else if (gh == DynamicGridGenerator.instance.columnSize)
+                            else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
                                 changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
                                 rotateMouseObject(mouseObj, -180f);
@@ -559,22 +559,22 @@ public partial class ImageFill : MonoBehaviour
     {
 
         int curRc = 0;
-        int curImgSt;
-        int f;
+        int prevNum;
+        int backStep;
         GameObject temp, curTemp;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= index; i--)
         {
 
-            for (int m = i - 1; m <= i; m++)
+            for (int j = i - 1; j <= i; j++)
             {
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                curImgSt = DynamicGridGenerator.instance.movedPath[m];
+                prevNum = DynamicGridGenerator.instance.movedPath[j];
 
-                curTemp = GameObject.Find("node_" + curImgSt);
+                curTemp = GameObject.Find("node_" + prevNum);
 
-                f = curImgSt - curRc;
+                backStep = prevNum - curRc;
 
 
 
@@ -586,7 +586,7 @@ public partial class ImageFill : MonoBehaviour
 
 
 
-                if (f == -1)
+                if (backStep == -1)
                 {
                     if (AudioManager.Instance)
                     {
@@ -596,16 +596,16 @@ public partial class ImageFill : MonoBehaviour
                     //Move to left cube
                     img_Left.SetActive(false);
 
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
 
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
                         mouseBg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(0).gameObject;
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
@@ -621,7 +621,7 @@ public partial class ImageFill : MonoBehaviour
 
                     LeanTween.scale(temp.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), .1f);
 
-                    if (curImgSt != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
                         {
@@ -632,7 +632,7 @@ public partial class ImageFill : MonoBehaviour
 
 
                 }
-                else if (f == 1)		//Next element
+                else if (backStep == 1)		//Next element
                 {
                     //Move to right cube
                     img_Right.SetActive(false);
@@ -644,9 +644,9 @@ public partial class ImageFill : MonoBehaviour
 
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
                         {
@@ -654,7 +654,7 @@ public partial class ImageFill : MonoBehaviour
                         }
 
                     }
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
@@ -668,7 +668,7 @@ public partial class ImageFill : MonoBehaviour
 
                     LeanTween.scale(temp.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), .1f);
 
-                    if (curImgSt != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
                         {
@@ -677,7 +677,7 @@ public partial class ImageFill : MonoBehaviour
 
                     }
                 }
-                else if (f == DynamicGridGenerator.instance.columnSize)
+                else if (backStep == DynamicGridGenerator.instance.columnSize)
                 {
                     //Move to Top
                     img_Top.SetActive(false);
@@ -687,16 +687,16 @@ public partial class ImageFill : MonoBehaviour
                         AudioManager.Instance.MouseMove();
                     }
 
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
 
                         changeMousePosition(mouseObj, curTemp.transform.GetChild(6).gameObject.transform, curTemp.transform);
                         rotateMouseObject(mouseObj, 0f);
                         mouseBg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(0).gameObject;
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
 
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
@@ -711,7 +711,7 @@ public partial class ImageFill : MonoBehaviour
 
                     LeanTween.scale(temp.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), .1f);
 
-                    if (curImgSt != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum != int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
                         {
@@ -721,7 +721,7 @@ public partial class ImageFill : MonoBehaviour
                     }
 
                 }
-                else if (f == -(DynamicGridGenerator.instance.columnSize))
+                else if (backStep == -(DynamicGridGenerator.instance.columnSize))
                 {
                     //Move to Bottom
                     img_Bottom.SetActive(false);
@@ -731,13 +731,13 @@ public partial class ImageFill : MonoBehaviour
                         AudioManager.Instance.MouseMove();
                     }
 
-                    if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                    if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                     {
                         mouseBg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(0).gameObject;
                         mouseBg.SetActive(true);
-                        if (DynamicGridGenerator.instance.movedPath.Contains(curImgSt))
+                        if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
-                            DynamicGridGenerator.instance.movedPath.Remove(curImgSt);
+                            DynamicGridGenerator.instance.movedPath.Remove(prevNum);
                         }
                         if (DynamicGridGenerator.instance.movedPath.Contains(curRc))
                         {
@@ -761,7 +761,7 @@ public partial class ImageFill : MonoBehaviour
                 }
 
 
-                if (curImgSt == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
+                if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                 {
                     break;
                 }
