@@ -13,7 +13,7 @@ public partial class ImageFill : MonoBehaviour
         int curRc = 0;
         int prevNum;
         int backStep;
-        GameObject temp, curTemp; ;
+        GameObject temp, curTemp;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= 0; i--)
         {
             for (int j = i - 1; j >= 0; j--)
@@ -284,7 +284,7 @@ public partial class ImageFill : MonoBehaviour
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
-                            var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
+                            var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
                             var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
                             if (beforeStep == -1)
                             {
@@ -294,7 +294,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == 1)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
@@ -306,7 +306,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -180f);
 
                             }
@@ -359,7 +359,7 @@ public partial class ImageFill : MonoBehaviour
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
-                            var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
+                            var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
                             var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
                             if (beforeStep == -1)
                             {
@@ -369,7 +369,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == 1)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
@@ -381,7 +381,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -180f);
 
                             }
@@ -432,7 +432,7 @@ public partial class ImageFill : MonoBehaviour
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
-                            var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
+                            var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
                             var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
                             if (beforeStep == -1)
                             {
@@ -442,7 +442,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == 1)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
@@ -454,7 +454,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -180f);
 
                             }
@@ -507,7 +507,7 @@ public partial class ImageFill : MonoBehaviour
                         if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
                         {
                             before--;
-                            var previouss = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
+                            var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
                             var beforeStep = DynamicGridGenerator.instance.movedPath[before] - prevNum;
                             if (beforeStep == -1)
                             {
@@ -517,7 +517,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == 1)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(2).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -90f);
 
                             }
@@ -529,7 +529,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (beforeStep == DynamicGridGenerator.instance.columnSize)
                             {
-                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, previouss.transform);
+                                changeMousePosition(mouseObj, curTemp.transform.GetChild(5).gameObject.transform, beforeNode.transform);
                                 rotateMouseObject(mouseObj, -180f);
 
                             }
