@@ -9,23 +9,23 @@ public partial class ImageFill : MonoBehaviour
         {
             if (!DynamicGridGenerator.instance.isWin)
             {
-                GameObject g2 = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
-                GameObject g1 = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
-                upfillImage = g2.transform.GetChild(10).gameObject;
+                GameObject nextObject = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
+                GameObject currObject = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
+                upfillImage = nextObject.transform.GetChild(10).gameObject;
 
                 if (upfillImage.activeSelf && DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.nextNode) && DynamicGridGenerator.instance.canCheck)
                 {
-                    if (g1.GetComponent<Position>().posofnode.x == g2.GetComponent<Position>().posofnode.x || g1.GetComponent<Position>().posofnode.y == g2.GetComponent<Position>().posofnode.y)
+                    if (currObject.GetComponent<Position>().posofnode.x == nextObject.GetComponent<Position>().posofnode.x || currObject.GetComponent<Position>().posofnode.y == nextObject.GetComponent<Position>().posofnode.y)
                     {
-                        float x_check = g1.GetComponent<Position>().posofnode.x - g2.GetComponent<Position>().posofnode.x;
-                        if (x_check == -1 || x_check == 1 || x_check == 0)
+                        float diffX = currObject.GetComponent<Position>().posofnode.x - nextObject.GetComponent<Position>().posofnode.x;
+                        if (diffX == -1 || diffX == 1 || diffX == 0)
                         {
-                            float y_check = g1.GetComponent<Position>().posofnode.y - g2.GetComponent<Position>().posofnode.y;
-                            if (y_check == -1 || y_check == 1 || y_check == 0)
+                            float diffY = currObject.GetComponent<Position>().posofnode.y - nextObject.GetComponent<Position>().posofnode.y;
+                            if (diffY == -1 || diffY == 1 || diffY == 0)
 
                             {
-                                int r = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
-                                if (r == 1 || r == -1 || r == (-DynamicGridGenerator.instance.columnSize) || r == (DynamicGridGenerator.instance.columnSize))
+                                int nodeDiff = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
+                                if (nodeDiff == 1 || nodeDiff == -1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) || nodeDiff == (DynamicGridGenerator.instance.columnSize))
                                 {
                                     if (AudioManager.Instance)
                                     {
@@ -40,12 +40,12 @@ public partial class ImageFill : MonoBehaviour
                                     if (DynamicGridGenerator.instance.nextNode == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                                     {
                                         upfillImage.SetActive(false);
-                                        changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, g2.transform);
+                                        changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 0);
                                         mouseBg.SetActive(true);
 
                                         GameObject bg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(bg, g2.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        changeMousePosition(bg, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                                         rotateMouseObject(bg, 0);
                                     }
 
@@ -57,49 +57,49 @@ public partial class ImageFill : MonoBehaviour
                                         {
                                             firstIndexOfItem--;
                                             GameObject lastFilledNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[firstIndexOfItem]);
-                                            int second_r = DynamicGridGenerator.instance.movedPath[firstIndexOfItem] - DynamicGridGenerator.instance.nextNode;
-                                            if (second_r == -1)
+                                            int lastFilledDiff = DynamicGridGenerator.instance.movedPath[firstIndexOfItem] - DynamicGridGenerator.instance.nextNode;
+                                            if (lastFilledDiff == -1)
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(1).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(1).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, 90);
                                             }
-                                            else if (second_r == 1)
+                                            else if (lastFilledDiff == 1)
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(2).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(2).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, -90);
                                             }
-                                            else if (second_r == (-DynamicGridGenerator.instance.columnSize))
+                                            else if (lastFilledDiff == (-DynamicGridGenerator.instance.columnSize))
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, 0);
                                             }
-                                            else if (second_r == (DynamicGridGenerator.instance.columnSize))
+                                            else if (lastFilledDiff == (DynamicGridGenerator.instance.columnSize))
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(5).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(5).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, -180);
                                             }
                                         }
                                     }
 
-                                    g1.transform.GetChild(0).gameObject.SetActive(true);
-                                    g1.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = true;
-                                    LeanTween.scale(g1.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
+                                    currObject.transform.GetChild(0).gameObject.SetActive(true);
+                                    currObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = true;
+                                    LeanTween.scale(currObject.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
                                     DynamicGridGenerator.instance.movedPath.Remove(DynamicGridGenerator.instance.currentNode);
                                 }
                             }
                         }
                     }
-                    else if (g1.GetComponent<Position>().posofnode.x == g2.GetComponent<Position>().posofnode.y || g1.GetComponent<Position>().posofnode.y == g2.GetComponent<Position>().posofnode.x)
+                    else if (currObject.GetComponent<Position>().posofnode.x == nextObject.GetComponent<Position>().posofnode.y || currObject.GetComponent<Position>().posofnode.y == nextObject.GetComponent<Position>().posofnode.x)
                     {
-                        float x_check = g1.GetComponent<Position>().posofnode.x - g2.GetComponent<Position>().posofnode.y;
-                        if (x_check == -1 || x_check == 1 || x_check == 0)
+                        float diffX = currObject.GetComponent<Position>().posofnode.x - nextObject.GetComponent<Position>().posofnode.y;
+                        if (diffX == -1 || diffX == 1 || diffX == 0)
                         {
-                            float y_check = g1.GetComponent<Position>().posofnode.y - g2.GetComponent<Position>().posofnode.x;
-                            if (y_check == -1 || y_check == 1 || y_check == 0)
+                            float diffY = currObject.GetComponent<Position>().posofnode.y - nextObject.GetComponent<Position>().posofnode.x;
+                            if (diffY == -1 || diffY == 1 || diffY == 0)
 
                             {
-                                int r = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
-                                if (r == 1 || r == -1 || r == (-DynamicGridGenerator.instance.columnSize) || r == (DynamicGridGenerator.instance.columnSize))
+                                int nodeDiff = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
+                                if (nodeDiff == 1 || nodeDiff == -1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) || nodeDiff == (DynamicGridGenerator.instance.columnSize))
                                 {
                                     if (AudioManager.Instance)
                                     {
@@ -113,11 +113,11 @@ public partial class ImageFill : MonoBehaviour
                                     if (DynamicGridGenerator.instance.nextNode == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                                     {
                                         upfillImage.SetActive(false);
-                                        changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, g2.transform);
+                                        changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 0);
                                         mouseBg.SetActive(true);
                                         GameObject bg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(bg, g2.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        changeMousePosition(bg, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                                         rotateMouseObject(bg, 0);
                                     }
                                     else
@@ -128,33 +128,33 @@ public partial class ImageFill : MonoBehaviour
                                         {
                                             firstIndexOfItem--;
                                             GameObject lastFilledNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[firstIndexOfItem]);
-                                            int second_r = DynamicGridGenerator.instance.movedPath[firstIndexOfItem] - DynamicGridGenerator.instance.nextNode;
-                                            if (second_r == -1)
+                                            int lastFilledDiff = DynamicGridGenerator.instance.movedPath[firstIndexOfItem] - DynamicGridGenerator.instance.nextNode;
+                                            if (lastFilledDiff == -1)
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(1).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(1).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, 90);
                                             }
-                                            else if (second_r == 1)
+                                            else if (lastFilledDiff == 1)
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(2).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(2).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, -90);
                                             }
-                                            else if (second_r == (-DynamicGridGenerator.instance.columnSize))
+                                            else if (lastFilledDiff == (-DynamicGridGenerator.instance.columnSize))
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, 0);
                                             }
-                                            else if (second_r == (DynamicGridGenerator.instance.columnSize))
+                                            else if (lastFilledDiff == (DynamicGridGenerator.instance.columnSize))
                                             {
-                                                changeMousePosition(mouseObj, g2.transform.GetChild(5).gameObject.transform, lastFilledNode.transform);
+                                                changeMousePosition(mouseObj, nextObject.transform.GetChild(5).gameObject.transform, lastFilledNode.transform);
                                                 rotateMouseObject(mouseObj, -180);
                                             }
                                         }
                                     }
 
-                                    g1.transform.GetChild(0).gameObject.SetActive(true);
-                                    g1.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = true;
-                                    LeanTween.scale(g1.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
+                                    currObject.transform.GetChild(0).gameObject.SetActive(true);
+                                    currObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = true;
+                                    LeanTween.scale(currObject.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
                                     DynamicGridGenerator.instance.movedPath.Remove(DynamicGridGenerator.instance.currentNode);
                                 }
                             }
@@ -184,34 +184,34 @@ public partial class ImageFill : MonoBehaviour
                         int lastPathIdx = DynamicGridGenerator.instance.movedPath.Count - 1;
                         if (DynamicGridGenerator.instance.movedPath[lastPathIdx] == DynamicGridGenerator.instance.currentNode)
                         {
-                            GameObject g1 = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
-                            GameObject g2 = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
+                            GameObject currObject = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
+                            GameObject nextObject = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
                             DynamicGridGenerator.instance.CanSwipe = false;
-                            rightfillImage = g1.transform.GetChild(8).gameObject;
-                            leftfillImage = g1.transform.GetChild(9).gameObject;
-                            upfillImage = g1.transform.GetChild(10).gameObject;
-                            downfillImage = g1.transform.GetChild(11).gameObject;
+                            rightfillImage = currObject.transform.GetChild(8).gameObject;
+                            leftfillImage = currObject.transform.GetChild(9).gameObject;
+                            upfillImage = currObject.transform.GetChild(10).gameObject;
+                            downfillImage = currObject.transform.GetChild(11).gameObject;
                             downfillImage.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
                             if (!downfillImage.activeSelf && !rightfillImage.activeSelf && !leftfillImage.activeSelf && !upfillImage.activeSelf)
                             {
-                                int r = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
-                                if (r == 1 || r == -1 || r == (-DynamicGridGenerator.instance.columnSize) || r == (DynamicGridGenerator.instance.columnSize))
+                                int nodeDiff = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
+                                if (nodeDiff == 1 || nodeDiff == -1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) || nodeDiff == (DynamicGridGenerator.instance.columnSize))
                                 {
-                                    downfillImage = g1.transform.GetChild(11).gameObject;
+                                    downfillImage = currObject.transform.GetChild(11).gameObject;
                                     mouseBg.SetActive(false);
                                     rotateMouseObject(mouseObj, 0);
-                                    changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, g2.transform);
+                                    changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                     downfillImage.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
                                     }
-                                    g2.transform.GetChild(0).gameObject.SetActive(true);
-                                    g1.transform.GetChild(0).gameObject.SetActive(true);
-                                    LeanTween.scale(g1.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                                    LeanTween.scale(g2.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                                    g2.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
-                                    g1.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                                    nextObject.transform.GetChild(0).gameObject.SetActive(true);
+                                    currObject.transform.GetChild(0).gameObject.SetActive(true);
+                                    LeanTween.scale(currObject.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                                    LeanTween.scale(nextObject.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                                    nextObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                                    currObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
                                     if (downfillImage.activeSelf)
                                     {
                                         if (!DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.currentNode))
@@ -239,34 +239,34 @@ public partial class ImageFill : MonoBehaviour
                         {
                             if (DynamicGridGenerator.instance.currentNode == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
                             {
-                                GameObject g1 = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
-                                GameObject g2 = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
+                                GameObject currObject = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
+                                GameObject nextObject = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
                                 DynamicGridGenerator.instance.CanSwipe = false;
-                                rightfillImage = g1.transform.GetChild(8).gameObject;
-                                leftfillImage = g1.transform.GetChild(9).gameObject;
-                                upfillImage = g1.transform.GetChild(10).gameObject;
-                                downfillImage = g1.transform.GetChild(11).gameObject;
+                                rightfillImage = currObject.transform.GetChild(8).gameObject;
+                                leftfillImage = currObject.transform.GetChild(9).gameObject;
+                                upfillImage = currObject.transform.GetChild(10).gameObject;
+                                downfillImage = currObject.transform.GetChild(11).gameObject;
                                 downfillImage.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
                                 if (!downfillImage.activeSelf && !rightfillImage.activeSelf && !leftfillImage.activeSelf && !upfillImage.activeSelf)
                                 {
-                                    int r = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
-                                    if (r == 1 || r == -1 || r == (-DynamicGridGenerator.instance.columnSize) || r == (DynamicGridGenerator.instance.columnSize))
+                                    int nodeDiff = DynamicGridGenerator.instance.nextNode - DynamicGridGenerator.instance.currentNode;
+                                    if (nodeDiff == 1 || nodeDiff == -1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) || nodeDiff == (DynamicGridGenerator.instance.columnSize))
                                     {
-                                        downfillImage = g1.transform.GetChild(11).gameObject;
+                                        downfillImage = currObject.transform.GetChild(11).gameObject;
                                         mouseBg.SetActive(false);
                                         rotateMouseObject(mouseObj, 0);
-                                        changeMousePosition(mouseObj, g2.transform.GetChild(6).gameObject.transform, g2.transform);
+                                        changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         downfillImage.SetActive(true);
                                         if (AudioManager.Instance)
                                         {
                                             AudioManager.Instance.MouseMove();
                                         }
-                                        g2.transform.GetChild(0).gameObject.SetActive(true);
-                                        g1.transform.GetChild(0).gameObject.SetActive(true);
-                                        LeanTween.scale(g1.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                                        LeanTween.scale(g2.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
-                                        g2.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
-                                        g1.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                                        nextObject.transform.GetChild(0).gameObject.SetActive(true);
+                                        currObject.transform.GetChild(0).gameObject.SetActive(true);
+                                        LeanTween.scale(currObject.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                                        LeanTween.scale(nextObject.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
+                                        nextObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
+                                        currObject.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
 
                                         if (downfillImage.activeSelf)
                                         {
