@@ -58,23 +58,23 @@ public partial class ImageFill : MonoBehaviour
                                 {
                                     pathNode -= 1;
                                     GameObject CurrentObj = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[pathNode]);
-                                    int res = DynamicGridGenerator.instance.movedPath[pathNode] - DynamicGridGenerator.instance.nextNode;
-                                    if (res == -1)
+                                    int lastFilledDiff = DynamicGridGenerator.instance.movedPath[pathNode] - DynamicGridGenerator.instance.nextNode;
+                                    if (lastFilledDiff == -1)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(1).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 90f);
                                     }
-                                    else if (res == 1)
+                                    else if (lastFilledDiff == 1)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(2).gameObject.transform, CurrentObj.transform);
                                         rotateMouseObject(mouseObj, -90f);
                                     }
-                                    else if (res == -DynamicGridGenerator.instance.columnSize)
+                                    else if (lastFilledDiff == -DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 0);
                                     }
-                                    else if (res == DynamicGridGenerator.instance.columnSize)
+                                    else if (lastFilledDiff == DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(5).gameObject.transform, CurrentObj.transform);
                                         rotateMouseObject(mouseObj, -180f);
@@ -131,23 +131,23 @@ public partial class ImageFill : MonoBehaviour
                                 {
                                     pathNode -= 1;
                                     GameObject CurrentObj = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[pathNode]);
-                                    int res = DynamicGridGenerator.instance.movedPath[pathNode] - DynamicGridGenerator.instance.nextNode;
-                                    if (res == -1)
+                                    int lastFilledDiff = DynamicGridGenerator.instance.movedPath[pathNode] - DynamicGridGenerator.instance.nextNode;
+                                    if (lastFilledDiff == -1)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(1).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 90f);
                                     }
-                                    else if (res == 1)
+                                    else if (lastFilledDiff == 1)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(2).gameObject.transform, CurrentObj.transform);
                                         rotateMouseObject(mouseObj, -90f);
                                     }
-                                    else if (res == -DynamicGridGenerator.instance.columnSize)
+                                    else if (lastFilledDiff == -DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 0);
                                     }
-                                    else if (res == DynamicGridGenerator.instance.columnSize)
+                                    else if (lastFilledDiff == DynamicGridGenerator.instance.columnSize)
                                     {
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(5).gameObject.transform, CurrentObj.transform);
                                         rotateMouseObject(mouseObj, -180f);
@@ -179,9 +179,9 @@ public partial class ImageFill : MonoBehaviour
         {
             if (DynamicGridGenerator.instance.movedPath.Count > 0)
             {
-                int moveCount = DynamicGridGenerator.instance.movedPath.Count - 1;
+                int lastPathIdx = DynamicGridGenerator.instance.movedPath.Count - 1;
 
-                if (DynamicGridGenerator.instance.movedPath[moveCount] == DynamicGridGenerator.instance.currentNode)
+                if (DynamicGridGenerator.instance.movedPath[lastPathIdx] == DynamicGridGenerator.instance.currentNode)
                 {
                     GameObject prevObject = GameObject.Find("node_" + DynamicGridGenerator.instance.currentNode);
                     GameObject current = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode);
