@@ -10,7 +10,7 @@ public partial class ImageFill : MonoBehaviour
     #region RowColumCheck
     public void DirectionCheck()
     {
-        int CurrentName = DynamicGridGenerator.instance.nextNode;
+        int nextNodeNum = DynamicGridGenerator.instance.nextNode;
         int CurrentNode = DynamicGridGenerator.instance.currentNode;
 
          
@@ -21,9 +21,9 @@ public partial class ImageFill : MonoBehaviour
 
             DynamicGridGenerator.instance.Next = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode.ToString());
 
-            int name = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
-            GameObject Curretntlastpathobject = GameObject.Find("node_" + name.ToString());
-            int diff = (name - DynamicGridGenerator.instance.nextNode);
+            int lastNodeNum = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
+            GameObject Curretntlastpathobject = GameObject.Find("node_" + lastNodeNum.ToString());
+            int diff = (lastNodeNum - DynamicGridGenerator.instance.nextNode);
             GameObject NextNode = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode.ToString());
             if (diff == -1 || diff == 1 || diff == DynamicGridGenerator.instance.columnSize ||
                   diff == (-DynamicGridGenerator.instance.columnSize))
@@ -220,9 +220,9 @@ public partial class ImageFill : MonoBehaviour
            
 
           
-            int name =int.Parse(DynamicGridGenerator.instance.firstNodeNum);
-            GameObject Curretntlastpathobject = GameObject.Find("node_" + name.ToString());
-            int diff = (name - DynamicGridGenerator.instance.nextNode);
+            int firstNodeNum =int.Parse(DynamicGridGenerator.instance.firstNodeNum);
+            GameObject Curretntlastpathobject = GameObject.Find("node_" + firstNodeNum.ToString());
+            int diff = (firstNodeNum - DynamicGridGenerator.instance.nextNode);
             GameObject NextNode = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode.ToString());
             if (diff == -1 || diff == 1 || diff == DynamicGridGenerator.instance.columnSize ||
                   diff == (-DynamicGridGenerator.instance.columnSize))
@@ -428,16 +428,16 @@ public partial class ImageFill : MonoBehaviour
 
                     int LastNodeInMovelist = DynamicGridGenerator.instance.movedPath.Count - 1;
 
-                    int name = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
-                    int nodename = int.Parse(NodeNames);
+                    int lastNodeNum = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
+                    int exitedNodeNum = int.Parse(NodeNames);
                   
 
                  
 
 
 
-                    GameObject Curretntlastpathobject = GameObject.Find("node_" + name.ToString());
-                    GameObject exitedNode = GameObject.Find("node_" + nodename.ToString());
+                    GameObject Curretntlastpathobject = GameObject.Find("node_" + lastNodeNum.ToString());
+                    GameObject exitedNode = GameObject.Find("node_" + exitedNodeNum.ToString());
 
 
                    
@@ -458,7 +458,7 @@ public partial class ImageFill : MonoBehaviour
                                             (Curretntlastpathobject.GetComponent<Position>().posofnode.y - exitedNode.GetComponent<Position>().posofnode.y) == -1 ||
                                             (Curretntlastpathobject.GetComponent<Position>().posofnode.y - exitedNode.GetComponent<Position>().posofnode.y) == 1)
                                         {
-                                            int diff = name - nodename;
+                                            int diff = lastNodeNum - exitedNodeNum;
                                             if (diff == 0 || diff == -1 || diff == 1 || diff == DynamicGridGenerator.instance.columnSize ||
                                                 diff == (-DynamicGridGenerator.instance.columnSize))
                                             {
@@ -480,7 +480,7 @@ public partial class ImageFill : MonoBehaviour
                                                 (Curretntlastpathobject.GetComponent<Position>().posofnode.y - exitedNode.GetComponent<Position>().posofnode.x) == 1 ||
                                                 (Curretntlastpathobject.GetComponent<Position>().posofnode.y - exitedNode.GetComponent<Position>().posofnode.x) == -1)
                                             {
-                                                if (name - nodename == 0)
+                                                if (lastNodeNum - exitedNodeNum == 0)
                                                 {
                                                     DynamicGridGenerator.instance.currentNode = int.Parse(NodeNames);
                                                 }
@@ -506,13 +506,12 @@ public partial class ImageFill : MonoBehaviour
 
                 }
 
-                int CurretnlistCount = DynamicGridGenerator.instance.nodes.Count;
 
                 if (DynamicGridGenerator.instance.path.Count==DynamicGridGenerator.instance.nodes.Count)
                 {
-                    int localCurrentNuber = DynamicGridGenerator.instance.currentNode;
+                    int currentNodeNum = DynamicGridGenerator.instance.currentNode;
 
-                    int lastelement = DynamicGridGenerator.instance.path[CurretnlistCount - 1];
+                    int lastelement = DynamicGridGenerator.instance.path[DynamicGridGenerator.instance.nodes.Count - 1];
                 }
                
                
@@ -538,7 +537,7 @@ public partial class ImageFill : MonoBehaviour
                 {
 
                    
-                    int nodename = int.Parse(NodeNames);
+                    int hoveredNodeNum = int.Parse(NodeNames);
                     if (DynamicGridGenerator.instance.movedPath.Count > 0)
                     {
 
@@ -549,36 +548,36 @@ public partial class ImageFill : MonoBehaviour
 
 
 
-                        int name = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
+                        int lastNodeNum = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
 
 
-                        GameObject current = GameObject.Find("node_" + NodeNames);
+                        GameObject hoveredNodeObject = GameObject.Find("node_" + NodeNames);
 
-                        GameObject Curretntlastpathobject = GameObject.Find("node_" + name.ToString());
+                        GameObject Curretntlastpathobject = GameObject.Find("node_" + lastNodeNum.ToString());
                     
 
                         DynamicGridGenerator.instance.nextNode = int.Parse(NodeNames);
-                        int diff = (name - nodename);
+                        int diff = (lastNodeNum - hoveredNodeNum);
 
 
 
 
                         if ((diff == -1 || diff == 1 || diff == (-DynamicGridGenerator.instance.columnSize) ||
-                      diff == DynamicGridGenerator.instance.columnSize || diff == 0&&Curretntlastpathobject!=null&&current!=null)&&( Curretntlastpathobject.GetComponent<Position>()!=null&&current.GetComponent<Position>()!=null))
+                      diff == DynamicGridGenerator.instance.columnSize || diff == 0&&Curretntlastpathobject!=null&&hoveredNodeObject!=null)&&( Curretntlastpathobject.GetComponent<Position>()!=null&&hoveredNodeObject.GetComponent<Position>()!=null))
                         {
-                            if (Curretntlastpathobject.GetComponent<Position>().posofnode.x == current.GetComponent<Position>().posofnode.x || Curretntlastpathobject.GetComponent<Position>().posofnode.y == current.GetComponent<Position>().posofnode.y)
+                            if (Curretntlastpathobject.GetComponent<Position>().posofnode.x == hoveredNodeObject.GetComponent<Position>().posofnode.x || Curretntlastpathobject.GetComponent<Position>().posofnode.y == hoveredNodeObject.GetComponent<Position>().posofnode.y)
                             {
-                                if ((Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.x) == 0 ||
-                                (Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.x) == -1 ||
-                                (Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.x) == 1)
+                                if ((Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.x) == 0 ||
+                                (Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.x) == -1 ||
+                                (Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.x) == 1)
                                 {
-                                    if ((Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.y) == 0 ||
-                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.y) == -1 ||
-                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.y) == 1)
+                                    if ((Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.y) == 0 ||
+                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.y) == -1 ||
+                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.y) == 1)
                                     {
-                                        int diff1 = DynamicGridGenerator.instance.movedPath.Count - 1;
+                                        int lastIndex = DynamicGridGenerator.instance.movedPath.Count - 1;
 
-                                        GameObject Curretntlastpathobject1 = GameObject.Find("node_" + diff1.ToString());
+                                        GameObject nodeAtLastIndex = GameObject.Find("node_" + lastIndex.ToString());
 
                                        
 
@@ -586,11 +585,11 @@ public partial class ImageFill : MonoBehaviour
                                         DynamicGridGenerator.instance.Next = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode.ToString());
 
                                         int currentname = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
-                                        int nodename1 = DynamicGridGenerator.instance.nextNode;
+                                        int nextNodeNum = DynamicGridGenerator.instance.nextNode;
 
-                                        int diff2 = (currentname - nodename1);
-                                        if (diff2 == -1 || diff2 == 1 || diff2 == (-DynamicGridGenerator.instance.columnSize) ||
-                                    diff2 == DynamicGridGenerator.instance.columnSize || diff2 == 0)
+                                        int nodeDiff = (currentname - nextNodeNum);
+                                        if (nodeDiff == -1 || nodeDiff == 1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) ||
+                                    nodeDiff == DynamicGridGenerator.instance.columnSize || nodeDiff == 0)
                                         {
                                             if (!DynamicGridGenerator.instance.path.Contains(int.Parse(NodeNames)))
                                             {
@@ -608,31 +607,31 @@ public partial class ImageFill : MonoBehaviour
 
 
                             }
-                            else if (Curretntlastpathobject.GetComponent<Position>().posofnode.x == current.GetComponent<Position>().posofnode.y || Curretntlastpathobject.GetComponent<Position>().posofnode.y == current.GetComponent<Position>().posofnode.x)
+                            else if (Curretntlastpathobject.GetComponent<Position>().posofnode.x == hoveredNodeObject.GetComponent<Position>().posofnode.y || Curretntlastpathobject.GetComponent<Position>().posofnode.y == hoveredNodeObject.GetComponent<Position>().posofnode.x)
                             {
-                                if ((Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.y) == 0 ||
-                                  (Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.y) == -1 ||
-                                  (Curretntlastpathobject.GetComponent<Position>().posofnode.x - current.GetComponent<Position>().posofnode.y) == 1)
+                                if ((Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.y) == 0 ||
+                                  (Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.y) == -1 ||
+                                  (Curretntlastpathobject.GetComponent<Position>().posofnode.x - hoveredNodeObject.GetComponent<Position>().posofnode.y) == 1)
                                 {
-                                    if ((Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.x) == 0 ||
-                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.x) == -1 ||
-                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - current.GetComponent<Position>().posofnode.x) == 1)
+                                    if ((Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.x) == 0 ||
+                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.x) == -1 ||
+                                        (Curretntlastpathobject.GetComponent<Position>().posofnode.y - hoveredNodeObject.GetComponent<Position>().posofnode.x) == 1)
                                     {
                                         DynamicGridGenerator.instance.nextNode = int.Parse(NodeNames);
                                         DynamicGridGenerator.instance.Next = GameObject.Find("node_" + DynamicGridGenerator.instance.nextNode.ToString());
 
                                         if (DynamicGridGenerator.instance.movedPath.Count > 0)
                                         {
-                                            int diff1 = DynamicGridGenerator.instance.movedPath.Count - 1;
+                                            int lastIndex = DynamicGridGenerator.instance.movedPath.Count - 1;
 
-                                            GameObject Curretntlastpathobject1 = GameObject.Find("node_" + diff1.ToString());
+                                            GameObject nodeAtLastIndex = GameObject.Find("node_" + lastIndex.ToString());
 
                                             int currentname = DynamicGridGenerator.instance.movedPath[LastNodeInMovelist];
-                                            int nodename1 = DynamicGridGenerator.instance.currentNode;
+                                            int currentNodeNum = DynamicGridGenerator.instance.currentNode;
 
-                                            int diff2 = (currentname - nodename1);
-                                            if (diff2 == -1 || diff2 == 1 || diff2 == (-DynamicGridGenerator.instance.columnSize) ||
-                                        diff2 == DynamicGridGenerator.instance.columnSize)
+                                            int nodeDiff = (currentname - currentNodeNum);
+                                            if (nodeDiff == -1 || nodeDiff == 1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) ||
+                                        nodeDiff == DynamicGridGenerator.instance.columnSize)
                                             {
                                                 if (!DynamicGridGenerator.instance.path.Contains(int.Parse(NodeNames)))
                                                 {
@@ -685,12 +684,12 @@ public partial class ImageFill : MonoBehaviour
 
                        
 
-                        int firstnodename = int.Parse(DynamicGridGenerator.instance.firstNodeNum);
-                        int nodename1 = DynamicGridGenerator.instance.nextNode;
+                        int firstNodeNum = int.Parse(DynamicGridGenerator.instance.firstNodeNum);
+                        int nextNodeNum = DynamicGridGenerator.instance.nextNode;
 
-                        int diff2 = (firstnodename - nodename1);
-                        if (diff2 == -1 || diff2 == 1 || diff2 == (-DynamicGridGenerator.instance.columnSize) ||
-                    diff2 == DynamicGridGenerator.instance.columnSize)
+                        int nodeDiff = (firstNodeNum - nextNodeNum);
+                        if (nodeDiff == -1 || nodeDiff == 1 || nodeDiff == (-DynamicGridGenerator.instance.columnSize) ||
+                    nodeDiff == DynamicGridGenerator.instance.columnSize)
                         {
                             if (!DynamicGridGenerator.instance.path.Contains(int.Parse(NodeNames)))
                             {
@@ -709,7 +708,7 @@ public partial class ImageFill : MonoBehaviour
                 else
                 {
                     int hoveredNode = int.Parse(NodeNames);
-                    int lastNodeInMovelist = curretfirstnodeName;
+                    int firstNodeNum = curretfirstnodeName;
 
                 }
 
