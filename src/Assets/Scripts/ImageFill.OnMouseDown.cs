@@ -28,8 +28,8 @@ public partial class ImageFill : MonoBehaviour
             }
             else if (DynamicGridGenerator.instance.movedPath.Count == 0)
             {
-                int diif = firstNode - int.Parse(nodeName[1]);
-                if (diif == 1 || diif == -1 || diif == -DynamicGridGenerator.instance.columnSize || diif == DynamicGridGenerator.instance.columnSize || diif == 0)
+                int offsetToFirst = firstNode - int.Parse(nodeName[1]);
+                if (offsetToFirst == 1 || offsetToFirst == -1 || offsetToFirst == -DynamicGridGenerator.instance.columnSize || offsetToFirst == DynamicGridGenerator.instance.columnSize || offsetToFirst == 0)
                 {
                     DynamicGridGenerator.instance.currentNode = int.Parse(nodeName[1]);
                 }
@@ -70,8 +70,8 @@ public partial class ImageFill : MonoBehaviour
                             float yDiff = currentObj.GetComponent<Position>().posofnode.y - lastObj.GetComponent<Position>().posofnode.y;
                             if (yDiff == 0 || yDiff == 1 || yDiff == -1)
                             {
-                                int nodeSub = lastNode - currentNode;
-                                if (nodeSub == -1)
+                                int offsetToLast = lastNode - currentNode;
+                                if (offsetToLast == -1)
                                 {
                                     botton.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -108,7 +108,7 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                      
                                 }
-                                else if (nodeSub == 1)
+                                else if (offsetToLast == 1)
                                 {
                                     left.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -144,7 +144,7 @@ public partial class ImageFill : MonoBehaviour
                                         ScriptableData.getInstance().cheeseObject.SetActive(false);
                                     }
                                 }
-                                else if (nodeSub == -DynamicGridGenerator.instance.columnSize)
+                                else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                                 {
                                     top.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -180,7 +180,7 @@ public partial class ImageFill : MonoBehaviour
                                         ScriptableData.getInstance().cheeseObject.SetActive(false);
                                     }
                                 }
-                                else if (nodeSub == DynamicGridGenerator.instance.columnSize)
+                                else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                                 {
                                     right.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -255,8 +255,8 @@ public partial class ImageFill : MonoBehaviour
                             float yDiff = currentObj.GetComponent<Position>().posofnode.y - lastObj.GetComponent<Position>().posofnode.x;
                             if (yDiff == 0 || yDiff == 1 || yDiff == -1)
                             {
-                                int nodeSub = lastNode - currentNode;
-                                if (nodeSub == -1)
+                                int offsetToLast = lastNode - currentNode;
+                                if (offsetToLast == -1)
                                 {
                                     botton.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -293,7 +293,7 @@ public partial class ImageFill : MonoBehaviour
                                     }
 
                                 }
-                                else if (nodeSub == 1)
+                                else if (offsetToLast == 1)
                                 {
                                     left.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -329,7 +329,7 @@ public partial class ImageFill : MonoBehaviour
                                         ScriptableData.getInstance().cheeseObject.SetActive(false);
                                     }
                                 }
-                                else if (nodeSub == -DynamicGridGenerator.instance.columnSize)
+                                else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                                 {
                                     top.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -365,7 +365,7 @@ public partial class ImageFill : MonoBehaviour
                                         ScriptableData.getInstance().cheeseObject.SetActive(false);
                                     }
                                 }
-                                else if (nodeSub == DynamicGridGenerator.instance.columnSize)
+                                else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                                 {
                                     right.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
@@ -482,8 +482,8 @@ public partial class ImageFill : MonoBehaviour
                         float yDiff = currentObj.GetComponent<Position>().posofnode.y - lastObj.GetComponent<Position>().posofnode.y;
                         if (yDiff == 0 || yDiff == 1 || yDiff == -1)
                         {
-                            int nodeSub = lastNode - currentNode;
-                            if (nodeSub == -1)
+                            int offsetToLast = lastNode - currentNode;
+                            if (offsetToLast == -1)
                             {
                                 if (AudioManager.Instance)
                                 {
@@ -511,7 +511,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == 1)
+                            else if (offsetToLast == 1)
                             {
                                 left.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
@@ -539,7 +539,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == -DynamicGridGenerator.instance.columnSize)
+                            else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                             {
                                 top.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
@@ -568,7 +568,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == DynamicGridGenerator.instance.columnSize)
+                            else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                             {
                                 right.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
@@ -635,8 +635,8 @@ public partial class ImageFill : MonoBehaviour
                         float yDiff = currentObj.GetComponent<Position>().posofnode.y - lastObj.GetComponent<Position>().posofnode.x;
                         if (yDiff == 0 || yDiff == 1 || yDiff == -1)
                         {
-                            int nodeSub = lastNode - currentNode;
-                            if (nodeSub == -1)
+                            int offsetToLast = lastNode - currentNode;
+                            if (offsetToLast == -1)
                             {
                                 if (AudioManager.Instance)
                                 {
@@ -659,7 +659,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == 1)
+                            else if (offsetToLast == 1)
                             {
                                 left.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
@@ -682,7 +682,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == -DynamicGridGenerator.instance.columnSize)
+                            else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                             {
                                 top.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
@@ -705,7 +705,7 @@ public partial class ImageFill : MonoBehaviour
                                     DynamicGridGenerator.instance.movedPath.Add(currentNode);
                                 }
                             }
-                            else if (nodeSub == DynamicGridGenerator.instance.columnSize)
+                            else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                             {
                                 right.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
