@@ -50,14 +50,14 @@ public partial class ImageFill : MonoBehaviour
                 GameObject lastObj = GameObject.Find("node_" + lastNode);
                 int currentNode = DynamicGridGenerator.instance.currentNode;
                 GameObject currentObj = GameObject.Find("node_" + currentNode);
-                GameObject botton = lastObj.transform.GetChild(8).gameObject;
-                botton.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject right = lastObj.transform.GetChild(8).gameObject;
+                right.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
                 GameObject left = lastObj.transform.GetChild(9).gameObject;
                 left.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
-                GameObject right = lastObj.transform.GetChild(10).gameObject;
-                right.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
-                GameObject top = lastObj.transform.GetChild(11).gameObject;
-                top.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject up = lastObj.transform.GetChild(10).gameObject;
+                up.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject down = lastObj.transform.GetChild(11).gameObject;
+                down.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
               
                 if (!DynamicGridGenerator.instance.movedPath.Contains(currentNode))
                 {
@@ -73,7 +73,7 @@ public partial class ImageFill : MonoBehaviour
                                 int offsetToLast = lastNode - currentNode;
                                 if (offsetToLast == -1)
                                 {
-                                    botton.gameObject.SetActive(true);
+                                    right.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -146,7 +146,7 @@ public partial class ImageFill : MonoBehaviour
                                 }
                                 else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                                 {
-                                    top.gameObject.SetActive(true);
+                                    down.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -182,7 +182,7 @@ public partial class ImageFill : MonoBehaviour
                                 }
                                 else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                                 {
-                                    right.gameObject.SetActive(true);
+                                    up.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -258,7 +258,7 @@ public partial class ImageFill : MonoBehaviour
                                 int offsetToLast = lastNode - currentNode;
                                 if (offsetToLast == -1)
                                 {
-                                    botton.gameObject.SetActive(true);
+                                    right.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -331,7 +331,7 @@ public partial class ImageFill : MonoBehaviour
                                 }
                                 else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                                 {
-                                    top.gameObject.SetActive(true);
+                                    down.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -367,7 +367,7 @@ public partial class ImageFill : MonoBehaviour
                                 }
                                 else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                                 {
-                                    right.gameObject.SetActive(true);
+                                    up.gameObject.SetActive(true);
                                     if (AudioManager.Instance)
                                     {
                                         AudioManager.Instance.MouseMove();
@@ -464,14 +464,14 @@ public partial class ImageFill : MonoBehaviour
                 int currentNode = DynamicGridGenerator.instance.currentNode;
                 GameObject lastObj = GameObject.Find("node_" + lastNode);
                 GameObject currentObj = GameObject.Find("node_" + currentNode);
-                GameObject botton = lastObj.transform.GetChild(8).gameObject;
-                botton.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject right = lastObj.transform.GetChild(8).gameObject;
+                right.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
                 GameObject left = lastObj.transform.GetChild(9).gameObject;
                 left.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
-                GameObject right = lastObj.transform.GetChild(10).gameObject;
-                right.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
-                GameObject top = lastObj.transform.GetChild(11).gameObject;
-                top.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject up = lastObj.transform.GetChild(10).gameObject;
+                up.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
+                GameObject down = lastObj.transform.GetChild(11).gameObject;
+                down.GetComponent<Image>().color = DynamicGridGenerator.instance.mouseColors[PlayerPrefs.GetInt("index")];
 
                 if (currentObj.GetComponent<Position>().posofnode.x == lastObj.GetComponent<Position>().posofnode.x
                     || currentObj.GetComponent<Position>().posofnode.y == lastObj.GetComponent<Position>().posofnode.y)
@@ -489,7 +489,7 @@ public partial class ImageFill : MonoBehaviour
                                 {
                                     AudioManager.Instance.MouseMove();
                                 }
-                                botton.gameObject.SetActive(true);
+                                right.gameObject.SetActive(true);
 
                                 changeMousePosition(tailObj, lastObj.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
                                 rotateMouseObject(tailObj, 90);
@@ -541,7 +541,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                             {
-                                top.gameObject.SetActive(true);
+                                down.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
                                 {
                                     AudioManager.Instance.MouseMove();
@@ -570,7 +570,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                             {
-                                right.gameObject.SetActive(true);
+                                up.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
                                 {
                                     AudioManager.Instance.MouseMove();
@@ -642,7 +642,7 @@ public partial class ImageFill : MonoBehaviour
                                 {
                                     AudioManager.Instance.MouseMove();
                                 }
-                                botton.gameObject.SetActive(true);
+                                right.gameObject.SetActive(true);
                                 mouseBg.SetActive(false);
                                 changeMousePosition(mouseObj, currentObj.transform.GetChild(1).transform, currentObj.transform);
                                 rotateMouseObject(mouseObj, 90);
@@ -684,7 +684,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (offsetToLast == -DynamicGridGenerator.instance.columnSize)
                             {
-                                top.gameObject.SetActive(true);
+                                down.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
                                 {
                                     AudioManager.Instance.MouseMove();
@@ -707,7 +707,7 @@ public partial class ImageFill : MonoBehaviour
                             }
                             else if (offsetToLast == DynamicGridGenerator.instance.columnSize)
                             {
-                                right.gameObject.SetActive(true);
+                                up.gameObject.SetActive(true);
                                 if (AudioManager.Instance)
                                 {
                                     AudioManager.Instance.MouseMove();
