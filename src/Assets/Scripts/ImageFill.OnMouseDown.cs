@@ -80,9 +80,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, 90);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 90);
                                     }
                                     mouseBg.SetActive(false);
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(1).transform, currentObj.transform);
@@ -117,9 +117,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, -90);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, -90);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(2).transform, lastObj.transform);
                                     rotateMouseObject(mouseObj, -90);
@@ -153,9 +153,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, 0);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 0);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(6).transform, currentObj.transform);
                                     rotateMouseObject(mouseObj, 0);
@@ -189,9 +189,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, -180);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, -180);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(5).transform, lastObj.transform);
                                     rotateMouseObject(mouseObj, 180);
@@ -265,9 +265,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, 90);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 90);
                                     }
                                     mouseBg.SetActive(false);
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(1).transform, currentObj.transform);
@@ -302,9 +302,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, -90);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, -90);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(2).transform, lastObj.transform);
                                     rotateMouseObject(mouseObj, -90);
@@ -338,9 +338,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, 0);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 0);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(6).transform, currentObj.transform);
                                     rotateMouseObject(mouseObj, 0);
@@ -374,9 +374,9 @@ public partial class ImageFill : MonoBehaviour
                                     }
                                     if (lastObj == ScriptableData.getInstance().firstNode)
                                     {
-                                        GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(mouseHead, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(mouseHead, -180);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, -180);
                                     }
                                     changeMousePosition(mouseObj, currentObj.transform.GetChild(5).transform, lastObj.transform);
                                     rotateMouseObject(mouseObj, 180);
@@ -521,9 +521,9 @@ public partial class ImageFill : MonoBehaviour
                                 changeMousePosition(mouseObj, currentObj.transform.GetChild(2).transform, lastObj.transform);
                                 rotateMouseObject(mouseObj, -90);
                                 mouseBg.SetActive(false);
-                                GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(mouseHead, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(mouseHead, -90);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, lastObj.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, -90);
                                 lastObj.transform.GetChild(0).gameObject.SetActive(true);
                                 currentObj.transform.GetChild(0).gameObject.SetActive(true);
                                 lastObj.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
@@ -549,10 +549,10 @@ public partial class ImageFill : MonoBehaviour
                                 changeMousePosition(mouseObj, currentObj.transform.GetChild(6).transform, currentObj.transform);
                                 rotateMouseObject(mouseObj, 0);
                                 mouseBg.SetActive(false);
-                                GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(mouseHead, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(mouseHead, 0);
-                                mouseHead.transform.position = lastObj.transform.GetChild(1).transform.position;
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, lastObj.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0);
+                                mouseTail.transform.position = lastObj.transform.GetChild(1).transform.position;
                                 lastObj.transform.GetChild(0).gameObject.SetActive(true);
                                 currentObj.transform.GetChild(0).gameObject.SetActive(true);
                                 lastObj.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
@@ -578,9 +578,9 @@ public partial class ImageFill : MonoBehaviour
                                 changeMousePosition(mouseObj, currentObj.transform.GetChild(5).transform, lastObj.transform);
                                 rotateMouseObject(mouseObj, 180);
                                 mouseBg.SetActive(false);
-                                GameObject mouseHead = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(mouseHead, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(mouseHead, -180);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, lastObj.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, -180);
                                 lastObj.transform.GetChild(0).gameObject.SetActive(true);
                                 currentObj.transform.GetChild(0).gameObject.SetActive(true);
                                 lastObj.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = false;
