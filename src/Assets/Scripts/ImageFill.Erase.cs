@@ -16,13 +16,13 @@ public partial class ImageFill : MonoBehaviour
         GameObject temp, curTemp;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= 0; i--)
         {
-            for (int j = i - 1; j >= 0; j--)
+            for (int m = i - 1; m >= 0; m--)
             {
 
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                prevNum = DynamicGridGenerator.instance.movedPath[j];
+                prevNum = DynamicGridGenerator.instance.movedPath[m];
 
                 curTemp = GameObject.Find("node_" + prevNum);
 
@@ -51,10 +51,10 @@ public partial class ImageFill : MonoBehaviour
                     img_Left.SetActive(false);
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 0f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 0f);
                         if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
                             DynamicGridGenerator.instance.movedPath.Remove(prevNum);
@@ -94,10 +94,10 @@ public partial class ImageFill : MonoBehaviour
 
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 0f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 0f);
 
                         if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
@@ -139,10 +139,10 @@ public partial class ImageFill : MonoBehaviour
 
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 0f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 0f);
                         if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
                             DynamicGridGenerator.instance.movedPath.Remove(prevNum);
@@ -179,10 +179,10 @@ public partial class ImageFill : MonoBehaviour
 
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 0f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 0f);
                         if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
                             DynamicGridGenerator.instance.movedPath.Remove(prevNum);
@@ -226,13 +226,13 @@ public partial class ImageFill : MonoBehaviour
         GameObject temp, curTemp;
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= index; i--)
         {
-            for (int j = i - 1; j >= index; j--)
+            for (int m = i - 1; m >= index; m--)
             {
 
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                prevNum = DynamicGridGenerator.instance.movedPath[j];
+                prevNum = DynamicGridGenerator.instance.movedPath[m];
 
                 curTemp = GameObject.Find("node_" + prevNum);
 
@@ -259,10 +259,10 @@ public partial class ImageFill : MonoBehaviour
                     img_Left.SetActive(false);
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 90f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 90f);
 
                     }
                     if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
@@ -336,10 +336,10 @@ public partial class ImageFill : MonoBehaviour
                     }
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, -90f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, -90f);
                         if (DynamicGridGenerator.instance.movedPath.Contains(prevNum))
                         {
                             DynamicGridGenerator.instance.movedPath.Remove(prevNum);
@@ -409,10 +409,10 @@ public partial class ImageFill : MonoBehaviour
                     }
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, -180f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, -180f);
 
                     }
                     if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
@@ -484,10 +484,10 @@ public partial class ImageFill : MonoBehaviour
 
                     if (curTemp == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject startArrow;
-                        startArrow = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(startArrow, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(startArrow, 0f);
+                        GameObject mouseTail;
+                        mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, curTemp.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 0f);
 
                     }
                     if (prevNum == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
@@ -565,12 +565,12 @@ public partial class ImageFill : MonoBehaviour
         for (int i = DynamicGridGenerator.instance.movedPath.Count - 1; i >= index; i--)
         {
 
-            for (int j = i - 1; j <= i; j++)
+            for (int m = i - 1; m <= i; m++)
             {
                 curRc = DynamicGridGenerator.instance.movedPath[i];
                 temp = GameObject.Find("node_" + curRc);
 
-                prevNum = DynamicGridGenerator.instance.movedPath[j];
+                prevNum = DynamicGridGenerator.instance.movedPath[m];
 
                 curTemp = GameObject.Find("node_" + prevNum);
 
