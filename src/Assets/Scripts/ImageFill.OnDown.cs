@@ -44,9 +44,9 @@ public partial class ImageFill : MonoBehaviour
                                         rotateMouseObject(mouseObj, 0);
                                         mouseBg.SetActive(true);
 
-                                        GameObject bg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(bg, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(bg, 0);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 0);
                                     }
 
                                     else
@@ -116,9 +116,9 @@ public partial class ImageFill : MonoBehaviour
                                         changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                         rotateMouseObject(mouseObj, 0);
                                         mouseBg.SetActive(true);
-                                        GameObject bg = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                        changeMousePosition(bg, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                        rotateMouseObject(bg, 0);
+                                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                        changeMousePosition(mouseTail, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                        rotateMouseObject(mouseTail, 0);
                                     }
                                     else
                                     {
@@ -166,7 +166,7 @@ public partial class ImageFill : MonoBehaviour
                     if (DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.nextNode) && !upfillImage.activeSelf && !DynamicGridGenerator.instance.isWin)
                     {
                         int firstIdx = DynamicGridGenerator.instance.movedPath.IndexOf(DynamicGridGenerator.instance.nextNode);
-                        leftWaitZero(firstIdx);
+                        cutPathBackTo(firstIdx);
                         return;
                     }
                 }

@@ -47,9 +47,9 @@ public partial class ImageFill : MonoBehaviour
                                 changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                 rotateMouseObject(mouseObj, 0);
                                 mouseBg.SetActive(true);
-                                GameObject mouseObjec = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(mouseObjec, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(mouseObjec, 0);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0);
                             }
                             else
                             {
@@ -120,9 +120,9 @@ public partial class ImageFill : MonoBehaviour
                                 changeMousePosition(mouseObj, nextObject.transform.GetChild(6).gameObject.transform, nextObject.transform);
                                 rotateMouseObject(mouseObj, 0);
                                 mouseBg.SetActive(true);
-                                GameObject mouseObjec = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(mouseObjec, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(mouseObjec, 0);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, nextObject.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0);
                             }
                             else
                             {
@@ -171,7 +171,7 @@ public partial class ImageFill : MonoBehaviour
                 leftfillImage = prevObject.transform.GetChild(9).gameObject;
                 int leftLastIndex = DynamicGridGenerator.instance.movedPath.IndexOf(DynamicGridGenerator.instance.nextNode);
                 int checkLeftNumber = DynamicGridGenerator.instance.nextNode;
-                leftWaitZero(leftLastIndex);
+                cutPathBackTo(leftLastIndex);
             }
         }
 
@@ -199,9 +199,9 @@ public partial class ImageFill : MonoBehaviour
 
                         if (prevObject == ScriptableData.getInstance().firstNode)
                         {
-                            GameObject mouseObjec = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                            changeMousePosition(mouseObjec, prevObject.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                            rotateMouseObject(mouseObjec, -90f);
+                            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                            changeMousePosition(mouseTail, prevObject.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                            rotateMouseObject(mouseTail, -90f);
                         }
                         if (AudioManager.Instance)
                         {
@@ -249,9 +249,9 @@ public partial class ImageFill : MonoBehaviour
                     leftfillImage.SetActive(true);
                     if (prevObject == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject mouseObjec = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(mouseObjec, prevObject.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(mouseObjec, -90f);
+                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, prevObject.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, -90f);
                     }
                     if (AudioManager.Instance)
                     {

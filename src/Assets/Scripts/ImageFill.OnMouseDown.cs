@@ -8,7 +8,7 @@ public partial class ImageFill : MonoBehaviour
     {
         if (DynamicGridGenerator.instance.IsStop == false && DynamicGridGenerator.instance.isWin == false)
         {
-            LeanTween.scale(mouseObj, new Vector3(0.8f, 0.8f, 0.8f), 0.1f).setOnComplete(delegate { resacleObject(); });
+            LeanTween.scale(mouseObj, new Vector3(0.8f, 0.8f, 0.8f), 0.1f).setOnComplete(delegate { rescaleObject(); });
             string[] nodeName = this.gameObject.transform.parent.name.Split('_');
             firstNode = int.Parse(nodeName[1]);
             if (int.Parse(nodeName[1]) == int.Parse(DynamicGridGenerator.instance.firstNodeNum))

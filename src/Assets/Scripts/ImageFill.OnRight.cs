@@ -35,9 +35,9 @@ public partial class ImageFill : MonoBehaviour
 								changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, currentObj.transform);
 								rotateMouseObject (mouseObj, 0f);
 								mouseBg.SetActive (true);
-								GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-								changeMousePosition (mouseMouth, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-								rotateMouseObject (mouseMouth, 0f);
+								GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+								changeMousePosition (mouseTail, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+								rotateMouseObject (mouseTail, 0f);
 							} else {
 								int pathIndex = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
 								if (pathIndex != DynamicGridGenerator.instance.movedPath.IndexOf (0)) {
@@ -86,9 +86,9 @@ public partial class ImageFill : MonoBehaviour
 								changeMousePosition (mouseObj, currentObj.transform.GetChild (6).gameObject.transform, currentObj.transform);
 								rotateMouseObject (mouseObj, 0f);
 								mouseBg.SetActive (true);
-								GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-								changeMousePosition (mouseMouth, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-								rotateMouseObject (mouseMouth, 0f);
+								GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+								changeMousePosition (mouseTail, currentObj.transform.GetChild (14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+								rotateMouseObject (mouseTail, 0f);
 						
 							} else {
 								int pathIndex = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
@@ -121,7 +121,7 @@ public partial class ImageFill : MonoBehaviour
 				}
 			} else if (DynamicGridGenerator.instance.movedPath.Contains (DynamicGridGenerator.instance.nextNode) && !leftfillImage.activeSelf && DynamicGridGenerator.instance.canCheck && !DynamicGridGenerator.instance.isWin) {
 				int indexOfNextNode = DynamicGridGenerator.instance.movedPath.IndexOf (DynamicGridGenerator.instance.nextNode);
-				leftWaitZero (indexOfNextNode);
+				cutPathBackTo (indexOfNextNode);
 			}
 		}  else if (!DynamicGridGenerator.instance.movedPath.Contains (DynamicGridGenerator.instance.nextNode) && DynamicGridGenerator.instance.canCheck && !DynamicGridGenerator.instance.isWin && DynamicGridGenerator.instance.currentNode!=DynamicGridGenerator.instance.lastNode) {
 			if (DynamicGridGenerator.instance.movedPath.Count > 0) {
@@ -148,9 +148,9 @@ public partial class ImageFill : MonoBehaviour
 						changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, currentObj.transform);
 						rightfillImage.SetActive (true);
 						if (preObj == ScriptableData.getInstance ().firstNode) {
-							GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-							changeMousePosition (mouseMouth, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-							rotateMouseObject (mouseMouth, 90f);
+							GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+							changeMousePosition (mouseTail, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+							rotateMouseObject (mouseTail, 90f);
 						
 						}
 						if (rightfillImage.activeSelf) {
@@ -199,9 +199,9 @@ public partial class ImageFill : MonoBehaviour
 					changeMousePosition (mouseObj, currentObj.transform.GetChild (1).gameObject.transform, currentObj.transform);
 					rightfillImage.SetActive (true);
 					if (preObj == ScriptableData.getInstance ().firstNode) {
-						GameObject mouseMouth = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
-						changeMousePosition (mouseMouth, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-						rotateMouseObject (mouseMouth, 90f);
+						GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild (1).gameObject;
+						changeMousePosition (mouseTail, preObj.transform.GetChild (12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+						rotateMouseObject (mouseTail, 90f);
 					
 					}
 					if (rightfillImage.activeSelf) {

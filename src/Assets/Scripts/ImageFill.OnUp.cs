@@ -164,7 +164,7 @@ public partial class ImageFill : MonoBehaviour
             else if (DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.nextNode) && downfillImage.activeSelf == false && DynamicGridGenerator.instance.isWin == false)
             {
                 int indexOfNextNode = DynamicGridGenerator.instance.movedPath.IndexOf(DynamicGridGenerator.instance.nextNode);
-                leftWaitZero(indexOfNextNode);       
+                cutPathBackTo(indexOfNextNode);       
             }          
         }
         else if (!DynamicGridGenerator.instance.movedPath.Contains(DynamicGridGenerator.instance.nextNode) && DynamicGridGenerator.instance.canCheck == true && DynamicGridGenerator.instance.isWin == false && DynamicGridGenerator.instance.currentNode != DynamicGridGenerator.instance.lastNode)
@@ -202,9 +202,9 @@ public partial class ImageFill : MonoBehaviour
                         upfillImage.SetActive(true);
                         if (current == ScriptableData.getInstance().firstNode)
                         {
-                            GameObject backMouthLeftEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                            changeMousePosition(backMouthLeftEyeObject, current.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                            rotateMouseObject(backMouthLeftEyeObject, 180f);
+                            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                            changeMousePosition(mouseTail, current.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                            rotateMouseObject(mouseTail, 180f);
                         }
 
                         current.transform.GetChild(0).gameObject.SetActive(true);
@@ -265,9 +265,9 @@ public partial class ImageFill : MonoBehaviour
                     upfillImage.SetActive(true);
                     if (current == ScriptableData.getInstance().firstNode)
                     {
-                        GameObject backMouthLeftEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                        changeMousePosition(backMouthLeftEyeObject, current.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                        rotateMouseObject(backMouthLeftEyeObject, 180f);
+                        GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                        changeMousePosition(mouseTail, current.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                        rotateMouseObject(mouseTail, 180f);
                     }
 
                     current.transform.GetChild(0).gameObject.SetActive(true);
@@ -301,7 +301,7 @@ public partial class ImageFill : MonoBehaviour
         }
     }
 
-    public void leftWaitZero(int index)
+    public void cutPathBackTo(int index)
     {
         if (DynamicGridGenerator.instance.movedPath.Count != 0)
         {
@@ -335,9 +335,9 @@ public partial class ImageFill : MonoBehaviour
                             if (parent == ScriptableData.getInstance().firstNode)
 
                             {
-                                GameObject backMouthRightEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(backMouthRightEyeObject, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(backMouthRightEyeObject, 0f);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0f);
                                 rotateMouseObject(mouseObj, 0f);
                                 changeMousePosition(mouseObj, parent.transform.GetChild(6).transform, ele.transform);
                                 ele.transform.GetChild(0).gameObject.GetComponent<Image>().enabled = true;
@@ -385,9 +385,9 @@ public partial class ImageFill : MonoBehaviour
                             }
                             if (parent == ScriptableData.getInstance().firstNode)
                             {
-                                GameObject backMouthRightEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(backMouthRightEyeObject, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(backMouthRightEyeObject, 0f);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0f);
 
                                 mouseObj = ScriptableData.getInstance().mouseMouthObject;
                                 rotateMouseObject(mouseObj, 0f);
@@ -449,9 +449,9 @@ public partial class ImageFill : MonoBehaviour
                             }
                             if (parent == ScriptableData.getInstance().firstNode)
                             {
-                                GameObject backMouthRightEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(backMouthRightEyeObject, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(backMouthRightEyeObject, 0f);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0f);
                             }
                             
                             if (ele_Index_backward == int.Parse(DynamicGridGenerator.instance.firstNodeNum))
@@ -515,9 +515,9 @@ public partial class ImageFill : MonoBehaviour
                             }
                             if (parent == ScriptableData.getInstance().firstNode)
                             {
-                                GameObject backMouthRightEyeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-                                changeMousePosition(backMouthRightEyeObject, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-                                rotateMouseObject(backMouthRightEyeObject, 0f);
+                                GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+                                changeMousePosition(mouseTail, parent.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+                                rotateMouseObject(mouseTail, 0f);
 
                                 rotateMouseObject(mouseObj, 0f);
                                 changeMousePosition(mouseObj, parent.transform.GetChild(6).transform, parent.transform);

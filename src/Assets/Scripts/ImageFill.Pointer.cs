@@ -978,10 +978,10 @@ public partial class ImageFill : MonoBehaviour
             LeanTween.scale(NodeNext.transform.GetChild(0).gameObject, new Vector3(1, 1, 1), 0.1f);
 
 
-            GameObject mouseChangeObject = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
 
-            changeMousePosition(mouseChangeObject, NodeNext.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouseChangeObject, 0);
+            changeMousePosition(mouseTail, NodeNext.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 0);
 
             #region Reset AllPath
            

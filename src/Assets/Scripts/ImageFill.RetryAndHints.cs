@@ -72,9 +72,9 @@ public partial class ImageFill : MonoBehaviour
             LeanTween.scale(Right.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
             LeanTween.scale(Left.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
 
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Left.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, 0);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Left.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 0);
 
             if (DynamicGridGenerator.instance.movedPath.Contains(firstNum))
             {
@@ -160,9 +160,9 @@ public partial class ImageFill : MonoBehaviour
                 DynamicGridGenerator.instance.movedPath.Remove(secondNum);
             }
 
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Up.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, 0);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Up.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 0);
         }
     }
     public void OnRetryDown(int secondNum, int firstNum)
@@ -230,9 +230,9 @@ public partial class ImageFill : MonoBehaviour
             LeanTween.scale(Right.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
             LeanTween.scale(Down.transform.GetChild(0).gameObject, new Vector3(1f, 1f, 1f), 0.1f);
 
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Down.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, 0);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Down.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 0);
 
             if (DynamicGridGenerator.instance.movedPath.Contains(firstNum))
             {
@@ -268,9 +268,9 @@ public partial class ImageFill : MonoBehaviour
 
         if (Left == ScriptableData.getInstance().firstNode)
         {
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Left.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, 90);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Left.transform.GetChild(12).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 90);
         }
 
         if (!DynamicGridGenerator.instance.movedPath.Contains(firstNum))
@@ -304,9 +304,9 @@ public partial class ImageFill : MonoBehaviour
         Right.transform.GetChild(0).GetComponent<Image>().enabled = false;
         if (Left == ScriptableData.getInstance().firstNode)
         {
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Left.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, -90);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Left.transform.GetChild(13).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, -90);
         }
 
         LeanTween.scale(Right.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
@@ -340,9 +340,9 @@ public partial class ImageFill : MonoBehaviour
         upfillImage.SetActive(true);
         if (Down == ScriptableData.getInstance().firstNode)
         {
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Down.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, -180);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Down.transform.GetChild(15).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, -180);
         }
 
         Up.transform.GetChild(0).gameObject.SetActive(true);
@@ -383,9 +383,9 @@ public partial class ImageFill : MonoBehaviour
         LeanTween.scale(Up.transform.GetChild(0).gameObject, new Vector3(0.8f, 0.8f, 0.8f), 0.1f);
         if (Down == ScriptableData.getInstance().firstNode)
         {
-            GameObject mouthLoadingBar = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
-            changeMousePosition(mouthLoadingBar, Down.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
-            rotateMouseObject(mouthLoadingBar, 0);
+            GameObject mouseTail = DynamicGridGenerator.instance.mouseMainObject.transform.GetChild(1).gameObject;
+            changeMousePosition(mouseTail, Down.transform.GetChild(14).transform, DynamicGridGenerator.instance.mouseMainObject.transform);
+            rotateMouseObject(mouseTail, 0);
         }
 
         if (!DynamicGridGenerator.instance.movedPath.Contains(firstNum))

@@ -77,7 +77,7 @@ public partial class ImageFill : MonoBehaviour
     }
 
     // Scale mouseobjectS
-    private void resacleObject()
+    private void rescaleObject()
     {
         LeanTween.scale(mouseObj, new Vector3(1.2f, 1.2f, 1.2f), 0.1f);
     }
