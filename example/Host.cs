@@ -48,7 +48,8 @@ public static class Host
                 Input.Release(); Frames(StepFrames);
                 break;
             case "wait":
-                Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+                if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) Engine.Run(seconds);
+                else Console.WriteLine("wait S: S is a number of seconds");
                 break;
             case "load":
                 Engine.LoadScene(rest);

@@ -1,5 +1,5 @@
 // Stand-in for the LeanTween library: scale, color, move and moveY tweens over game time,
-// advanced by the engine stand-in's frames, with setDelay and setOnComplete. Written from its callers.
+// advanced by the engine stand-in's frames, with setDelay, setOnComplete and cancel. Written from its callers.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -48,6 +48,8 @@ public static class LeanTween
             float from = gameObject.transform.position.y;
             return t => { var p = gameObject.transform.position; p.y = from + (to - from) * t; gameObject.transform.position = p; };
         });
+
+    public static void cancel(GameObject gameObject) => tweens.RemoveAll(d => d.target == gameObject);
 
     internal static void Update(float dt)
     {

@@ -138,7 +138,7 @@ namespace UnityEngine
 
         internal static void Deactivate(GameObject go)
         {
-            foreach (var mb in go.components.OfType<MonoBehaviour>()) mb.live = false;
+            foreach (var mb in go.components.OfType<MonoBehaviour>().ToArray()) { if (mb.live && mb.enabled) Send(mb, "OnDisable"); mb.live = false; }
             foreach (var child in go.transform.children) Deactivate(child.go);
         }
 

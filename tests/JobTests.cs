@@ -28,6 +28,8 @@ public class JobTests
     {
         Start();
         Assert.Contains("button Easy\nbutton Medium\nbutton Advance\nbutton Expert\nbutton Hard\n", Host.Screen());
+        Do("wait", "wait soon");
+        Assert.Equal("Menu", Engine.SceneName);
     }
 
     [Fact]

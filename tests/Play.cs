@@ -44,6 +44,16 @@ public static class Play
         finally { File.WriteAllText(file, saved); }
     }
 
+    /// <summary>Clicks T, then runs frames until the log gains a line that starts with L; the seconds it took.</summary>
+    public static float SecondsUntil(string click, string logged)
+    {
+        int before = Engine.Log.Count(l => l.StartsWith(logged));
+        float start = Time.time;
+        Do(click);
+        for (int f = 0; f < 30 * 20 && Engine.Log.Count(l => l.StartsWith(logged)) == before; f++) Engine.Frame();
+        return Time.time - start;
+    }
+
     public static DynamicGridGenerator Board => DynamicGridGenerator.instance;
     public static ScriptableData State => ScriptableData.getInstance();
     public static GameObject Cell(int n) => GameObject.Find("node_" + n);

@@ -129,6 +129,29 @@ public class RuleTests
     }
 
     [Fact]
+    public void The_wheels_stop_on_the_prize_slice_and_spin_three_or_four_turns()
+    {
+        Start();
+        Do("click Draw");
+        var fortune = new List<float>();
+        for (int spin = 0; spin < 4; spin++) { fortune.Add(SecondsUntil("click Spin", "[trigger] IsGo on Glow")); Do("wait 2"); }
+        Assert.Contains(fortune, s => s > 7);
+        Do("click Close");
+        Stage("Easy");
+        var wheel = Board.WheelObj.GetComponent<SpinWheel>();
+        wheel.prize = Enumerable.Range(10, 7).ToList();
+        var bonus = new List<float>();
+        using (Answering())
+            for (int spin = 0; spin < 4; spin++)
+            {
+                bonus.Add(SecondsUntil(spin == 0 ? "click CheeseVideo" : "click SpinAgain", "Prize: "));
+                int item = int.Parse(Engine.Log.Last(l => l.StartsWith("Prize: ")).Substring(7)) - 10;
+                Assert.Equal(item * 360f / 7, wheel.transform.eulerAngles.z % 360, 1);
+            }
+        Assert.Contains(bonus, s => s > 10);
+    }
+
+    [Fact]
     public void Every_stage_answer_is_a_path_of_neighbours_over_every_playable_cell()
     {
         Start();

@@ -33,6 +33,13 @@ public class MouthObject : MonoBehaviour
     playButtonAnimationLeft();
   }
 
+  void OnDisable()
+  {
+    LeanTween.cancel(leftEye);
+    LeanTween.cancel(rightEye);
+    leftEye.transform.localScale = rightEye.transform.localScale = Vector3.one;
+  }
+
   void OnMouseDown()
   {
 

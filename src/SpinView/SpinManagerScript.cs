@@ -29,7 +29,7 @@ public class SpinManagerScript : MonoBehaviour
     void Start()
     {
         spinning = false;
-        anglePerItem = 360 / prize.Count;
+        anglePerItem = 360f / prize.Count;
     }
 
     // Update is called once per frame
@@ -61,7 +61,7 @@ public class SpinManagerScript : MonoBehaviour
         if (!spinning)
         {
             SpinAgainBtn.interactable = false;
-            randomTime = Random.Range(3, 4);
+            randomTime = Random.Range(3, 5);
             itemNumber = Random.Range(0, prize.Count);
             float maxAngle = 360 * randomTime + (itemNumber * anglePerItem);
             StartCoroutine(SpinTheWheel(2 * randomTime, maxAngle));

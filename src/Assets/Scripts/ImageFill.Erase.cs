@@ -281,7 +281,7 @@ public partial class ImageFill : MonoBehaviour
                     {
                         var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
 
-                        if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
+                        if (before != 0)
                         {
                             before--;
                             var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
@@ -356,7 +356,7 @@ public partial class ImageFill : MonoBehaviour
                     {
                         var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
 
-                        if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
+                        if (before != 0)
                         {
                             before--;
                             var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
@@ -429,7 +429,7 @@ public partial class ImageFill : MonoBehaviour
                     else
                     {
                         var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
-                        if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
+                        if (before != 0)
                         {
                             before--;
                             var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);
@@ -504,7 +504,7 @@ public partial class ImageFill : MonoBehaviour
                     else
                     {
                         var before = DynamicGridGenerator.instance.movedPath.IndexOf(prevNum);
-                        if (before != DynamicGridGenerator.instance.movedPath.IndexOf(0))
+                        if (before != 0)
                         {
                             before--;
                             var beforeNode = GameObject.Find("node_" + DynamicGridGenerator.instance.movedPath[before]);

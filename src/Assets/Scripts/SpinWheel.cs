@@ -47,8 +47,8 @@ public class SpinWheel : MonoBehaviour
     void Start()
     {
         spinning = false;
-        anglePerItem = 360 / prize.Count;
-        randomTime = Random.Range(3, 4);
+        anglePerItem = 360f / prize.Count;
+        randomTime = Random.Range(3, 5);
         itemNumber = Random.Range(0, prize.Count);
         
 
@@ -107,7 +107,7 @@ public class SpinWheel : MonoBehaviour
 
     public void OnAgainWeelCall()
     {
-        randomTime = Random.Range(3, 4);
+        randomTime = Random.Range(3, 5);
         itemNumber = Random.Range(0, prize.Count);
         
         float maxAngle = (360 * randomTime) + (itemNumber * anglePerItem);
